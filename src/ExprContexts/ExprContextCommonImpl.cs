@@ -1,0 +1,5 @@
+namespace NORTANEX.Antlr4ExprEval
+{
+    using NORTANEX.Antlr4ExprEval.GenerateCode;
+    using NORTANEX.Antlr4ExprEval.Interfaces;
+}

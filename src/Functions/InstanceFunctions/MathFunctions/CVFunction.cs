@@ -1,0 +1,31 @@
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using NORTANEX.Antlr4ExprEval.Utils;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.MathFunctions
+{
+    public class CVFunction : MathAggregateFunctionBase
+    {
+        public override string[] FunctionNames
+        {
+            get { return new string[] { "CV" }; }
+        }
+
+        protected internal override bool CalcValue(List<decimal> values, ExprOperand operand)
+        {
+            var aveValue = values.Average();
+            if (aveValue != 0)
+            {
+                var v = CalcUtil.StdDev(values, values.Count, aveValue) / aveValue;
+                operand.SetValue(v);
+                return true;
+            }
+            decimal zero = 0;
+            operand.SetValue(zero);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using NORTANEX.Antlr4ExprEval.Exceptions;
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using System;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
+{
+    public class ToStringFunction : IInstanceFunction
+    {
+        public string[] FunctionNames
+        {
+            get { return new string[] { "ToString" }; }
+        }
+
+        /// <summary>
+        /// 执行实例函数
+        /// </summary>
+        /// <param name="instance">表达式计算结果对象</param>
+        public bool ExecuteInstanceFunction(string funcName, ExprOperand instance, ExprExecuteRelated related,
+            ExprOperand operand, ExprParser.ExprContext[] funcParameters)
+        {
+            try
+            {
+                var numberOfParametrs = funcParameters.Length;
+                if (numberOfParametrs == 0)
+                {
+                    operand.SetValue(instance.Value != null ? instance.Value.ToString() : string.Empty);
+                    return true;
+                }
+                if (numberOfParametrs == 1)
+                {
+                    var childOperand = related.GetExprOperand(funcParameters[0]);
+                    related._implement.ExecuteExpr(related, childOperand);
+                    if (childOperand.ExecuteStatus != ExprExecuteStatus.Success)
+                    {
+                        return false;
+                    }
+                    var memberStr = childOperand.Value as string;
+                    if (memberStr == null)
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    if (instance.Value is int || instance.Value is double || instance.Value is long || instance.Value is short || instance.Value is float || instance.Value is byte || instance.Value is decimal || instance.Value is ulong || instance.Value is ushort || instance.Value is sbyte || instance.Value is uint)
+                    {
+                        var v = Convert.ToDecimal(instance.Value).ToString(memberStr);
+                        operand.SetValue(v);
+                        return true;
+                    }
+                    if (instance.Value is DateTime)
+                    {
+                        var v = ((DateTime)instance.Value).ToString(memberStr);
+                        operand.SetValue(v);
+                        return true;
+                    }
+
+                    operand.SetException(new InstanceTypeException(funcName, instance.Value != null ? instance.Value.GetType() : null), related);
+                    return false;
+                }
+                operand.SetException(new InstanceFunctionNumberOfParametersException(funcName, funcParameters.Length), related);
+                return false;
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new InstanceFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using NORTANEX.Antlr4ExprEval.Exceptions;
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using NORTANEX.Antlr4ExprEval.Utils;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
+{
+    /// <summary>返回绝对值</summary>
+    public class AbsFunction : IStaticFunction
+    {
+        public string[] FunctionNames => new string[] { "Abs" };
+
+        public bool ExecuteStaticFunction(string funcName,
+                                          ExprExecuteRelated related,
+                                          ExprOperand operand,
+                                          ExprParser.ExprContext[] funcParameters)
+        {
+            try
+            {
+                var xParameter = funcParameters[0];
+                ExprOperand xValue = related.GetExprOperand(xParameter);
+                related._implement.ExecuteExpr(related, xValue);
+                if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
+                {
+                    return false;
+                }
+                if (CalcUtil.IsNumber(xValue.Value))
+                {
+                    decimal xResult = Math.Abs(Convert.ToDecimal(xValue.Value));
+                    operand.SetValue(xResult);
+                    return true;
+                }
+                else
+                {
+                    operand.SetException(new Exception(), related);
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new StaticFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using NORTANEX.Antlr4ExprEval.Exceptions;
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using NORTANEX.Antlr4ExprEval.Utils;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
+{
+    public class RadianFunction : IStaticFunction
+    {
+        public string[] FunctionNames => new string[] { "Radian" };
+
+        public bool ExecuteStaticFunction(string funcName,
+                                          ExprExecuteRelated related,
+                                          ExprOperand operand,
+                                          ExprParser.ExprContext[] funcParameters)
+        {
+            try
+            {
+                var xParameter = funcParameters[0];
+                ExprOperand xValue = related.GetExprOperand(xParameter);
+                related._implement.ExecuteExpr(related, xValue);
+                if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
+                {
+                    return false;
+                }
+                if (CalcUtil.IsNumber(xValue.Value))
+                {
+                    decimal xResult = Convert.ToDecimal(xValue.Value) * 3.1415926535897931M / 180.0M;
+                    operand.SetValue(xResult);
+                    return true;
+                }
+                else
+                {
+                    operand.SetException(new Exception(), related);
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new StaticFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Text.RegularExpressions;
+using NORTANEX.Antlr4ExprEval.Exceptions;
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using NORTANEX.Antlr4ExprEval.Utils;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.Regex
+{
+    public class RegexFunction : IStaticFunction
+    {
+        public string[] FunctionNames => new string[] { "Regex" };
+
+        public bool ExecuteStaticFunction(string funcName,
+                                          ExprExecuteRelated related,
+                                          ExprOperand operand,
+                                          ExprParser.ExprContext[] funcParameters)
+        {
+            try
+            {
+                int xCount = funcParameters.Length;
+                if (xCount != 1 && xCount != 2)
+                {
+                    operand.SetException(new Exception(), related);
+                    return false;
+                }
+                ExprOperand xValue1 = related.GetExprOperand(funcParameters[0]);
+                related._implement.ExecuteExpr(related, xValue1);
+                if (xValue1.ExecuteStatus != ExprExecuteStatus.Success)
+                {
+                    return false;
+                }
+                string pattern = xValue1.Value as string;
+                if (pattern == null)
+                {
+                    operand.SetException(new Exception(), related);
+                    return false;
+                }
+                if (xCount == 1)
+                {
+                    System.Text.RegularExpressions.Regex xRegex = new System.Text.RegularExpressions.Regex(pattern);
+                    operand.SetValue(xRegex);
+                    return true;
+                }
+                ExprOperand xValue2 = related.GetExprOperand(funcParameters[1]);
+                related._implement.ExecuteExpr(related, xValue2);
+                if (xValue2.ExecuteStatus != ExprExecuteStatus.Success)
+                {
+                    return false;
+                }
+                if (xValue2.Value is string)
+                {
+                    RegexOptions innerOptions;
+                    if (Enum.TryParse<RegexOptions>((string)xValue2.Value, out innerOptions))
+                    {
+                        System.Text.RegularExpressions.Regex xRegex = new System.Text.RegularExpressions.Regex(pattern,
+                                                                                                               innerOptions);
+                        operand.SetValue(xRegex);
+                        return true;
+                    }
+                    else
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                }
+                else if (CalcUtil.IsNumber(xValue2.Value))
+                {
+                    RegexOptions innerOptions = (RegexOptions)Convert.ToInt32(xValue2.Value);
+                    var xRegex = new System.Text.RegularExpressions.Regex(pattern, innerOptions);
+                    operand.SetValue(xRegex);
+                    return true;
+                }
+                else if (xValue2.Value is RegexOptions)
+                {
+                    RegexOptions innerOptions = (RegexOptions)xValue2.Value;
+                    var xRegex = new System.Text.RegularExpressions.Regex(pattern, innerOptions);
+                    operand.SetValue(xRegex);
+                    return true;
+                }
+                else
+                {
+                    operand.SetException(new Exception(), related);
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new StaticFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+        }
+    }
+}

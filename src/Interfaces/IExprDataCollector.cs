@@ -1,0 +1,7 @@
+namespace NORTANEX.Antlr4ExprEval.Interfaces
+{
+    public interface IExprDataCollector
+    {
+        bool TryGetVariableValue(string variableName, out object outValue);
+    }
+}

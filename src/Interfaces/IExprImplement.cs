@@ -1,0 +1,7 @@
+namespace NORTANEX.Antlr4ExprEval.Interfaces
+{
+    public interface IExprImplement
+    {
+        void ExecuteExpr(ExprExecuteRelated related, ExprOperand operand);
+    }
+}

@@ -1,0 +1,7 @@
+namespace NORTANEX.Antlr4ExprEval.Interfaces
+{
+    public interface IFunction
+    {
+        string[] FunctionNames { get; }
+    }
+}

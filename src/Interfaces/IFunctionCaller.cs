@@ -1,0 +1,8 @@
+namespace NORTANEX.Antlr4ExprEval.Interfaces
+{
+    public interface IFunctionCaller
+    {
+        IStaticFunction GetStaticFunction(string funName);
+        IInstanceFunction GetInstanceFunction(string funName);
+    }
+}

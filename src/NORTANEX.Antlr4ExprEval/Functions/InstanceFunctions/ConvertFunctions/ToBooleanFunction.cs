@@ -1,0 +1,40 @@
+using NORTANEX.Antlr4ExprEval.Exceptions;
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using System;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.ConvertFunctions
+{
+	public class ToBooleanFunction : IInstanceFunction
+	{
+		#region Property
+		public string[] FunctionNames
+		{
+			get
+			{
+				return new string[]
+				{
+					"ToBoolean",
+					"ToBool"
+				};
+			}
+		}
+		#endregion
+		#region Method
+		public bool ExecuteInstanceFunction(string funcName, ExprOperand instance, ExprExecuteRelated related, ExprOperand operand, params ExprParser.ExprContext[] funcParameters)
+		{
+			try
+			{
+				bool value = Convert.ToBoolean(instance.Value);
+				operand.SetValue(value);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				operand.SetException(new InstanceFunctionExecuteException(funcName, ex), related);
+				return false;
+			}
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,36 @@
+using NORTANEX.Antlr4ExprEval.Exceptions;
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using System;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.ConvertFunctions
+{
+	public class ToInt16Function : IInstanceFunction
+	{
+		#region Property
+		public string[] FunctionNames
+		{
+			get
+			{
+				return new [] { "ToInt16", "ToShort" };
+			}
+		}
+		#endregion
+		#region Method
+		public bool ExecuteInstanceFunction(string funcName, ExprOperand instance, ExprExecuteRelated related, ExprOperand operand, params ExprParser.ExprContext[] funcParameters)
+		{
+			try
+			{
+				short value = Convert.ToInt16(instance.Value);
+				operand.SetValue(value);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				operand.SetException(new InstanceFunctionExecuteException(funcName, ex), related);
+				return false;
+			}
+		}
+		#endregion
+	}
+}

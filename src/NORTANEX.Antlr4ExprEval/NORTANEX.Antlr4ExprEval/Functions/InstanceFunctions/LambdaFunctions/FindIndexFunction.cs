@@ -1,0 +1,546 @@
+using System;
+using System.Collections;
+using System.Data;
+using NORTANEX.Antlr4ExprEval.Exceptions;
+using NORTANEX.Antlr4ExprEval.GenerateCode;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using NORTANEX.Antlr4ExprEval.Utils;
+
+namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
+{
+    public class FindIndexFunction : IInstanceFunction
+    {
+        public string[] FunctionNames
+        {
+            get { return new[] { "FindIndex" }; }
+        }
+
+        public bool ExecuteInstanceFunction(string funcName, ExprOperand instance, ExprExecuteRelated related, ExprOperand operand, ExprParser.ExprContext[] funcParameters)
+        {
+            try
+            {
+                IEnumerable instanceValue = null;
+                if (instance.Value is IEnumerable)
+                {
+                    instanceValue = ((IEnumerable)instance.Value);
+                }
+                else if (instance.Value is DataTable)
+                {
+                    instanceValue = ((DataTable)instance.Value).Rows;
+                }
+                else
+                {
+                    operand.SetException(new InstanceTypeException(funcName, instance.Value == null ? null : instance.Value.GetType()), related);
+                    return false;
+                }
+
+                var paraNum = funcParameters.Length;
+                if (paraNum == 1)
+                {
+                    if (!(funcParameters[0] is Interfaces.ILambdaExprContext))
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[0];
+                    if (lambdaExprContext.LambdaExprVariableCount != 1 && lambdaExprContext.LambdaExprVariableCount != 2)
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    return Execute(funcName, instanceValue, related, operand, lambdaExprContext);
+                }
+                if (paraNum == 2)
+                {
+                    if (!(funcParameters[1] is Interfaces.ILambdaExprContext))
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[1];
+                    if (lambdaExprContext.LambdaExprVariableCount != 1 && lambdaExprContext.LambdaExprVariableCount != 2)
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var paraOperand = related.GetExprOperand(funcParameters[0]);
+                    related._implement.ExecuteExpr(related, paraOperand);
+                    if (paraOperand.ExecuteStatus != ExprExecuteStatus.Success)
+                    {
+                        return false;
+                    }
+                    if (!CalcUtil.IsNumber(paraOperand.Value))
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var startIndex = Convert.ToInt32(paraOperand.Value);
+                    if (startIndex < 0)
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    return Execute(funcName, instanceValue, related, operand, startIndex, lambdaExprContext);
+                }
+                if (paraNum == 3)
+                {
+                    if (!(funcParameters[2] is Interfaces.ILambdaExprContext))
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[2];
+                    if (lambdaExprContext.LambdaExprVariableCount != 1 && lambdaExprContext.LambdaExprVariableCount != 2)
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var paraOperand1 = related.GetExprOperand(funcParameters[0]);
+                    related._implement.ExecuteExpr(related, paraOperand1);
+                    if (paraOperand1.ExecuteStatus != ExprExecuteStatus.Success)
+                    {
+                        return false;
+                    }
+                    if (!CalcUtil.IsNumber(paraOperand1.Value))
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var startIndex = Convert.ToInt32(paraOperand1.Value);
+                    if (startIndex < 0)
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var paraOperand2 = related.GetExprOperand(funcParameters[1]);
+                    related._implement.ExecuteExpr(related, paraOperand2);
+                    if (paraOperand2.ExecuteStatus != ExprExecuteStatus.Success)
+                    {
+                        return false;
+                    }
+                    if (!CalcUtil.IsNumber(paraOperand2.Value))
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    var count = Convert.ToInt32(paraOperand2.Value);
+                    if (count < 0)
+                    {
+                        operand.SetException(new Exception(), related);
+                        return false;
+                    }
+                    return Execute(funcName, instanceValue, related, operand, startIndex, count, lambdaExprContext);
+                }
+                operand.SetException(new InstanceFunctionNumberOfParametersException(funcName, funcParameters.Length), related);
+                return false;
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new InstanceFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+        }
+
+        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, Interfaces.ILambdaExprContext lambdaExprContext)
+        {
+            try
+            {
+                if (lambdaExprContext.LambdaExprVariableCount == 1)
+                {
+                    var index = 0;
+                    foreach (var v in instance)
+                    {
+                        lambdaExprContext.SetVariableValue(related, 0, v);
+                        if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                        {
+                            operand.SetValue(index);
+                            return true;
+                        }
+                        index++;
+                    }
+                }
+                else
+                {
+                    var index = -1;
+                    foreach (var v in instance)
+                    {
+                        index++;
+                        lambdaExprContext.SetVariableValue(related, 0, v);
+                        lambdaExprContext.SetVariableValue(related, 1, index);
+                        if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                        {
+                            operand.SetValue(index);
+                            return true;
+                        }
+                    }
+                }
+                operand.SetValue(-1);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new InstanceFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+        }
+
+        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, int startIndex, Interfaces.ILambdaExprContext lambdaExprContext)
+        {
+            try
+            {
+                if (lambdaExprContext.LambdaExprVariableCount == 1)
+                {
+                    if (instance is IList)
+                    {
+                        var instanceList = (IList)instance;
+                        var count = instanceList.Count;
+                        if (startIndex >= count)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < count; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceList[index]);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else if (instance is DataRowCollection)
+                    {
+                        var instanceDataRowCollection = (DataRowCollection)instance;
+                        var count = instanceDataRowCollection.Count;
+                        if (startIndex >= count)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < count; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceDataRowCollection[index]);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        var index = -1;
+                        bool vaild = false;
+                        foreach (var v in instance)
+                        {
+                            index++;
+                            if (index >= startIndex)
+                            {
+                                vaild = true;
+                                lambdaExprContext.SetVariableValue(related, 0, v);
+                                if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                                {
+                                    operand.SetValue(index);
+                                    return true;
+                                }
+                            }
+                        }
+                        if (!vaild)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                    }
+                }
+                else
+                {
+                    if (instance is IList)
+                    {
+                        var instanceList = (IList)instance;
+                        var count = instanceList.Count;
+                        if (startIndex >= count)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < count; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceList[index]);
+                            lambdaExprContext.SetVariableValue(related, 1, index);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else if (instance is DataRowCollection)
+                    {
+                        var instanceDataRowCollection = (DataRowCollection)instance;
+                        var count = instanceDataRowCollection.Count;
+                        if (startIndex >= count)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < count; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceDataRowCollection[index]);
+                            lambdaExprContext.SetVariableValue(related, 1, index);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        var index = -1;
+                        bool vaild = false;
+                        foreach (var v in instance)
+                        {
+                            index++;
+                            if (index >= startIndex)
+                            {
+                                vaild = true;
+                                lambdaExprContext.SetVariableValue(related, 0, v);
+                                lambdaExprContext.SetVariableValue(related, 1, index);
+                                if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                                {
+                                    operand.SetValue(index);
+                                    return true;
+                                }
+                            }
+                        }
+                        if (!vaild)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                    }
+                }
+                operand.SetValue(-1);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new InstanceFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+        }
+
+        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, int startIndex, int count,
+                                                   Interfaces.ILambdaExprContext lambdaExprContext)
+        {
+            try
+            {
+                if (lambdaExprContext.LambdaExprVariableCount == 1)
+                {
+                    if (instance is IList)
+                    {
+                        var instanceList = (IList)instance;
+                        var length = instanceList.Count;
+                        if (startIndex >= length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        var endIndex = startIndex + count;
+                        if (endIndex > length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < endIndex; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceList[index]);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else if (instance is DataRowCollection)
+                    {
+                        var instanceDataRowCollection = (DataRowCollection)instance;
+                        var length = instanceDataRowCollection.Count;
+                        if (startIndex >= length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        var endIndex = startIndex + count;
+                        if (endIndex > length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < endIndex; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceDataRowCollection[index]);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        var index = -1;
+                        bool vaild = false;
+                        var remainedCount = count;
+                        foreach (var v in instance)
+                        {
+                            index++;
+                            if (index >= startIndex)
+                            {
+                                if (remainedCount <= 0)
+                                {
+                                    vaild = true;
+                                    break;
+                                }
+                                remainedCount--;
+                                vaild = true;
+                                lambdaExprContext.SetVariableValue(related, 0, v);
+                                if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                                {
+                                    operand.SetValue(index);
+                                    return true;
+                                }
+                            }
+                        }
+                        if (!vaild)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        if (remainedCount > 0)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                    }
+                }
+                else
+                {
+                    if (instance is IList)
+                    {
+                        var instanceList = (IList)instance;
+                        var length = instanceList.Count;
+                        if (startIndex >= length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        var endIndex = startIndex + count;
+                        if (endIndex > length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < endIndex; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceList[index]);
+                            lambdaExprContext.SetVariableValue(related, 1, index);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else if (instance is DataRowCollection)
+                    {
+                        var instanceDataRowCollection = (DataRowCollection)instance;
+                        var length = instanceDataRowCollection.Count;
+                        if (startIndex >= length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        var endIndex = startIndex + count;
+                        if (endIndex > length)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        for (int index = startIndex; index < endIndex; index++)
+                        {
+                            lambdaExprContext.SetVariableValue(related, 0, instanceDataRowCollection[index]);
+                            lambdaExprContext.SetVariableValue(related, 1, index);
+                            if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                            {
+                                operand.SetValue(index);
+                                return true;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        var index = -1;
+                        bool vaild = false;
+                        var remainedCount = count;
+                        foreach (var v in instance)
+                        {
+                            index++;
+                            if (index >= startIndex)
+                            {
+                                if (remainedCount <= 0)
+                                {
+                                    vaild = true;
+                                    break;
+                                }
+                                remainedCount--;
+                                vaild = true;
+                                lambdaExprContext.SetVariableValue(related, 0, v);
+                                lambdaExprContext.SetVariableValue(related, 1, index);
+                                if (ExecuteLambdaExprContext(lambdaExprContext, related))
+                                {
+                                    operand.SetValue(index);
+                                    return true;
+                                }
+                            }
+                        }
+                        if (!vaild)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                        if (remainedCount > 0)
+                        {
+                            operand.SetException(new Exception(), related);
+                            return false;
+                        }
+                    }
+                }
+                operand.SetValue(-1);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                operand.SetException(new InstanceFunctionExecuteException(funcName, ex), related);
+                return false;
+            }
+        }
+
+        protected bool ExecuteLambdaExprContext(Interfaces.ILambdaExprContext lambdaExprContext, ExprExecuteRelated related)
+        {
+            lambdaExprContext.ResetExprExecuteStatus(related);
+            var operand = lambdaExprContext.GetExprOperand(related);
+            related._implement.ExecuteExpr(related, operand);
+            if (operand.ExecuteStatus != ExprExecuteStatus.Success)
+            {
+                throw new Exception();
+            }
+            if (!CalcUtil.IsNumber(operand.Value))
+            {
+                throw new Exception();
+            }
+            return Convert.ToDecimal(operand.Value) != 0m;
+        }
+    }
+}
