@@ -38,7 +38,6 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         {
             byte[] bytes = ObjectSerializerConvert.ToByteArray(text);
             MemoryStream stream = new MemoryStream(bytes, 0, bytes.Length);
-            stream.Write(bytes, 0, bytes.Length);
             Image value = Image.FromStream(stream);
             return value;
         }
