@@ -5,7 +5,6 @@ using Antlr4.Runtime.Atn;
 using Antlr4.Runtime.Misc;
 using DFA = Antlr4.Runtime.Dfa.DFA;
 using NORTANEX.Antlr4ExprEval;
-using NORTANEX.Antlr4ExprEval.Grammar;
 using NORTANEX.Antlr4ExprEval.Interfaces;
 using NORTANEX.Antlr4ExprEval.GenerateCode;
 using NORTANEX.Antlr4ExprEval.Utils;

@@ -46,8 +46,6 @@ namespace NORTANEX.Antlr4ExprEval
         TypeOf = 32,
     }
 
-    public delegate void ExprDataBaseCollectorGetVariableValueEventHandler(object sender, ExprDataBaseCollectorGetVariableValueEventArgs e);
-
     public enum ExprDataType
     {
         Null = 1,
@@ -58,8 +56,6 @@ namespace NORTANEX.Antlr4ExprEval
         Object = 6,
     }
 
-    public delegate void ExprExecuteExceptionEventHandler(object sender, ExprExecuteExceptionEventArgs e);
-
     public enum ExprExecuteStatus
     {
         Not = 0,
@@ -67,8 +63,6 @@ namespace NORTANEX.Antlr4ExprEval
         Success = 2,
         Failure = 3,
     }
-
-    public delegate bool ExtFunctionExecuteEventHandler(object sender, ExtFunctionExecuteEventArgs e);
 
     public enum RuleNodeContextType
     {

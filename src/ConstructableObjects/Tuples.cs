@@ -2,6 +2,18 @@ namespace NORTANEX.Antlr4ExprEval.ConstructableObjects
 {
     using System.Collections;
 
+    /// <summary>
+    /// 可按索引读写各项的元组
+    /// </summary>
+    public abstract class Tup : IEnumerable
+    {
+        public abstract int Count { get; }
+
+        public abstract object this[int index] { get; set; }
+
+        public abstract IEnumerator GetEnumerator();
+    }
+
     public class Tup<T1, T2, T3, T4, T5, T6, T7, T8> : Tup
     {
         public T1 Item1;

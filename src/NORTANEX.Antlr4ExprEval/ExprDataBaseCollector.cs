@@ -9,7 +9,7 @@ using NORTANEX.Antlr4ExprEval.Interfaces;
 
 namespace NORTANEX.Antlr4ExprEval
 {
-    public class ExprDataBaseCollector : IExprDataCollector
+    public class ExprDataBaseCollector : IExprDataCollector, IEnumerable<KeyValuePair<string, object>>
     {
         private static ExprDataBaseCollector _instance;
         public static ExprDataBaseCollector Instance

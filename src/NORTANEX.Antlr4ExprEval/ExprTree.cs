@@ -45,6 +45,12 @@ namespace NORTANEX.Antlr4ExprEval
                 CommonTokenStream commonTokenStream = new CommonTokenStream(lexer);
                 _parser = new ExprParser(commonTokenStream);
                 _program = _parser.program();
+                IToken nextToken = commonTokenStream.Lt(1);
+                if (nextToken.Type != TokenConstants.Eof)
+                {
+                    throw new Exception(string.Format("在{0}行{1}列存在错误,文本为:{2},异常信息:{3}.",
+                        nextToken.Line, nextToken.Column, nextToken.Text, "无法解析表达式!"));
+                }
                 InitAllRuleNodes();
 
                 int i, j, k, n, m;

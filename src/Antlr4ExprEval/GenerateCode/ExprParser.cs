@@ -573,13 +573,13 @@ public partial class ExprParser : Parser {
 					var terminalCtx = childrenContext as TerminalNodeImpl;
 					int tokenType = terminalCtx.symbol.Type;
 					switch(tokenType) {
-						case AS: break;
-						case AT: break;
-						case SELECT: {
+						case ExprParser.AS: break;
+						case ExprParser.AT: break;
+						case ExprParser.SELECT: {
 							addMode = 0;
 							break;
 						}
-						case FROM: {
+						case ExprParser.FROM: {
 							addMode = 1;
 							var lastColumnDesc = columnDescribes.LastOrDefault();
 							if(lastColumnDesc != columnDesc && columnDesc._columnMode != SimilarSqlDataTableColumnMode.None) {
@@ -588,11 +588,11 @@ public partial class ExprParser : Parser {
 							}
 							break;
 						}
-						case WHERE: {
+						case ExprParser.WHERE: {
 							addMode = 2;
 							break;
 						}
-						case COMMA: {
+						case ExprParser.COMMA: {
 							if(addMode != 0) {
 								break;
 							}
@@ -604,7 +604,7 @@ public partial class ExprParser : Parser {
 							columnDesc = new SimilarSqlDataTableColumnDescribe();
 							break;
 						}
-						case TABLE_ALL_COLUMN: {
+						case ExprParser.TABLE_ALL_COLUMN: {
 							//得到所有列
 							columnDesc._columnMode = SimilarSqlDataTableColumnMode.AllColumn;
 							string text = terminalCtx.symbol.Text;
@@ -615,7 +615,7 @@ public partial class ExprParser : Parser {
 							}
 							break;
 						}
-						case TABLE_RANGE_COLUMN: {
+						case ExprParser.TABLE_RANGE_COLUMN: {
 							//获取范围列
 							columnDesc._columnMode = SimilarSqlDataTableColumnMode.ColumnRange;
 							string text = terminalCtx.symbol.Text;
@@ -626,7 +626,7 @@ public partial class ExprParser : Parser {
 							}
 							break;
 						}
-						case ID: {
+						case ExprParser.ID: {
 							columnDesc._columnName = terminalCtx.symbol.Text;
 							break;
 						}

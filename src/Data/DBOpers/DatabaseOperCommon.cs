@@ -6,6 +6,13 @@ namespace NORTANEX.Antlr4ExprEval.Data.DBOpers
     using System.Data.Common;
     using System.Data.SqlClient;
 
+    /// <summary>
+    /// 一条待执行的SQL命令
+    /// </summary>
+    public class SqlCommandInfo
+    {
+    }
+
     public interface IDatabaseOper : IDisposable
     {
         bool Open();

@@ -9,10 +9,53 @@ using Antlr4.Runtime.Tree;
 using DFA = Antlr4.Runtime.Dfa.DFA;
 
 namespace NORTANEX.Antlr4ExprEval.GenerateCode {
-[System.CodeDom.Compiler.GeneratedCode("ANTLR", "4.6.6")]
-[System.CLSCompliant(false)]
 public partial class ExprParser : Parser {
 	public partial class ConditionalOperatorContext : ExprContext {
+		protected ExprContext _conditionExprContext;
+		protected ExprContext _trueExprContext;
+		protected ExprContext _falseExprContext;
+		public override ExprContextType ContextType => ExprContextType.ConditionalOperator;
+
+		public override void InitializationProcessing(ExprTree exprTree)
+		{
+			var exprs= this.expr();
+			this._conditionExprContext= exprs[0];
+			this._trueExprContext= exprs[1];
+			this._falseExprContext= exprs[2];
+		}
+
+		public override bool DefaultImplement(ExprExecuteRelated related, ExprOperand operand)
+		{
+			try
+			{
+				var conditionExprOperand=related.GetExprOperand(this._conditionExprContext);
+				related._implement.ExecuteExpr(related,conditionExprOperand);
+				if(conditionExprOperand.ExecuteStatus!=ExprExecuteStatus.Success)
+				{
+					return false;
+				}
+				if(!Utils.CalcUtil.IsNumber(conditionExprOperand.Value))
+				{
+					operand.SetException(new System.Exception(),related);
+					return false;
+				}
+
+				var resultExprOperand=related.GetExprOperand(Utils.CalcUtil.IsTrue(conditionExprOperand.Value)?this._trueExprContext:this._falseExprContext);
+				related._implement.ExecuteExpr(related,resultExprOperand);
+				if(resultExprOperand.ExecuteStatus!=ExprExecuteStatus.Success)
+				{
+					return false;
+				}
+
+				operand.SetValue(resultExprOperand.Value);
+				return true;
+			}
+			catch(System.Exception ex)
+			{
+				operand.SetException(ex,related);
+				return false;
+			}
+		}
 		public override TResult Accept<TResult>(IParseTreeVisitor<TResult> visitor) {
 			IExprVisitor<TResult> typedVisitor = visitor as IExprVisitor<TResult>;
 			if (typedVisitor != null) return typedVisitor.VisitConditionalOperator(this);
@@ -118,10 +161,9 @@ public partial class ExprParser : Parser {
 			try
 			{
 				var instanceFunction=related._functionCaller.GetInstanceFunction(this._funcName);
-				if(instanceFunction==null)//未找到实例函数
+				if(instanceFunction==null)//未找到实例函数，交给外部函数事件（参数中第一个为实例）
 				{
-					operand.SetException(new System.Exception(),related);
-					return false;
+					return related.OnExtFunctionExecuteEvent(new ExtFunctionExecuteEventArgs(this._funcName,related,operand,this.expr()));
 				}
 
 				var instanceExprOperand=related.GetExprOperand(this._instanceExprContext);
@@ -670,10 +712,9 @@ public partial class ExprParser : Parser {
 			try
 			{
 				var staticFunction=related._functionCaller.GetStaticFunction(this._funcName);
-				if(staticFunction==null)//未找到函数
+				if(staticFunction==null)//未找到函数，交给外部函数事件
 				{
-					operand.SetException(new System.Exception(),related);
-					return false;
+					return related.OnExtFunctionExecuteEvent(new ExtFunctionExecuteEventArgs(this._funcName,related,operand,this._paramExprContexts));
 				}
 
 				return staticFunction.ExecuteStaticFunction(this._funcName,related,related.GetExprOperand(this),this._paramExprContexts);

@@ -72,7 +72,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
                             if (childExprOperand.ExecuteStatus == ExprExecuteStatus.Failure) {
                                 return false;
                             }
-                            if (childExprOperand.ExecuteStatus == ExprExecuteStatus.Unexecuted) {
+                            if (childExprOperand.ExecuteStatus == ExprExecuteStatus.Not) {
                                 related._implement.ExecuteExpr(related, childExprOperand);
                             }
                             if (childExprOperand.ExecuteStatus == ExprExecuteStatus.Success) {

@@ -22,12 +22,12 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 				{
 				State = 332;
 				_errHandler.Sync(this);
-				switch ( Interpreter.AdaptivePredict(_input,54,_ctx) ) {
+				switch ( Interpreter.AdaptivePredict(_input,53,_ctx) ) {
 				case 1:
 					{
 					_localctx = new PerUnaryContext(_localctx);
 					_ctx = _localctx;
-					State = 37; ((PerUnaryContext)_localctx).operate = _input.Lt(1);
+					State = 36; ((PerUnaryContext)_localctx).operate = _input.Lt(1);
 					_la = _input.La(1);
 					if ( !((((_la) & ~0x3f) == 0 && ((1L << _la) & 198L) != 0)) ) {
 						((PerUnaryContext)_localctx).operate = _errHandler.RecoverInline(this);
@@ -37,7 +37,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 						_errHandler.ReportMatch(this);
 						Consume();
 					}
-					State = 38;
+					State = 37;
 					expr(32);
 					}
 					break;
@@ -45,39 +45,39 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 					{
 					_localctx = new SwitchConditionalBranchContext(_localctx);
 					_ctx = _localctx;
-					State = 40; Match(SWITCH);
-					State = 41; expr(0);
-					State = 49;
+					State = 38; Match(SWITCH);
+					State = 39; expr(0);
+					State = 48;
 					_errHandler.Sync(this);
 					_la = _input.La(1);
 					while (_la==CASE) {
 						{
 						{
-						State = 42;
+						State = 40;
 						Match(CASE);
+						State = 41; expr(0);
+						State = 42; Match(COLON);
 						State = 43; expr(0);
-						State = 44; Match(COLON);
-						State = 45; expr(0);
-						State = 46; Match(BREAK);
+						State = 44; Match(BREAK);
 						}
 						}
-						State = 51;
+						State = 50;
 						_errHandler.Sync(this);
 						_la = _input.La(1);
 					}
-					State = 52; Match(DEFAULT);
-					State = 53; Match(COLON);
-					State = 54; expr(0);
-					State = 55; Match(BREAK);
+					State = 51; Match(DEFAULT);
+					State = 52; Match(COLON);
+					State = 53; expr(0);
+					State = 54; Match(BREAK);
 					}
 					break;
 				case 3:
 					{
 					_localctx = new IfElseConditionalBranchContext(_localctx);
 					_ctx = _localctx;
-					State = 57; Match(IF);
+					State = 56; Match(IF);
+					State = 57; expr(0);
 					State = 58; expr(0);
-					State = 59; expr(0);
 					State = 66;
 					_errHandler.Sync(this);
 					_alt = Interpreter.AdaptivePredict(_input,4,_ctx);
@@ -85,10 +85,10 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 						if ( _alt==1 ) {
 							{
 							{
-							State = 60; Match(ELSE);
-							State = 61; Match(IF);
+							State = 59; Match(ELSE);
+							State = 60; Match(IF);
+							State = 61; expr(0);
 							State = 62; expr(0);
-							State = 63; expr(0);
 							}
 							} 
 						}
@@ -483,7 +483,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 					}
 					State = 211;
 					_errHandler.Sync(this);
-					switch ( Interpreter.AdaptivePredict(_input,NULL_COALESCING,_ctx) ) {
+					switch ( Interpreter.AdaptivePredict(_input,33,_ctx) ) {
 					case 1:
 						{
 						State = 210; Match(COMMA);
@@ -499,7 +499,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 					State = 213; Match(SELECT);
 					State = 235;
 					_errHandler.Sync(this);
-					switch ( Interpreter.AdaptivePredict(_input,40,_ctx) ) {
+					switch ( Interpreter.AdaptivePredict(_input,38,_ctx) ) {
 					case 1:
 						{
 						State = 214; expr(0);
@@ -564,7 +564,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 					}
 					State = 263;
 					_errHandler.Sync(this);
-					_alt = Interpreter.AdaptivePredict(_input,46,_ctx);
+					_alt = Interpreter.AdaptivePredict(_input,44,_ctx);
 					while ( _alt!=2 && _alt!=global::Antlr4.Runtime.Atn.ATN.InvalidAltNumber ) {
 						if ( _alt==1 ) {
 							{
@@ -572,7 +572,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 							State = 237; Match(COMMA);
 							State = 259;
 							_errHandler.Sync(this);
-							switch ( Interpreter.AdaptivePredict(_input,45,_ctx) ) {
+							switch ( Interpreter.AdaptivePredict(_input,43,_ctx) ) {
 							case 1:
 								{
 								State = 238; expr(0);
@@ -640,7 +640,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 						}
 						State = 265;
 						_errHandler.Sync(this);
-						_alt = Interpreter.AdaptivePredict(_input,46,_ctx);
+						_alt = Interpreter.AdaptivePredict(_input,44,_ctx);
 					}
 					State = 267;
 					_errHandler.Sync(this);
@@ -666,7 +666,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 					}
 					State = 277;
 					_errHandler.Sync(this);
-					_alt = Interpreter.AdaptivePredict(_input,CASE,_ctx);
+					_alt = Interpreter.AdaptivePredict(_input,46,_ctx);
 					while ( _alt!=2 && _alt!=global::Antlr4.Runtime.Atn.ATN.InvalidAltNumber ) {
 						if ( _alt==1 ) {
 							{
@@ -687,11 +687,11 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 						}
 						State = 279;
 						_errHandler.Sync(this);
-						_alt = Interpreter.AdaptivePredict(_input,CASE,_ctx);
+						_alt = Interpreter.AdaptivePredict(_input,46,_ctx);
 					}
 					State = 281;
 					_errHandler.Sync(this);
-					switch ( Interpreter.AdaptivePredict(_input,BREAK,_ctx) ) {
+					switch ( Interpreter.AdaptivePredict(_input,47,_ctx) ) {
 					case 1:
 						{
 						State = 280; Match(COMMA);
@@ -848,7 +848,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 				_ctx.stop = _input.Lt(-1);
 				State = 435;
 				_errHandler.Sync(this);
-				_alt = Interpreter.AdaptivePredict(_input,63,_ctx);
+				_alt = Interpreter.AdaptivePredict(_input,62,_ctx);
 				while ( _alt!=2 && _alt!=global::Antlr4.Runtime.Atn.ATN.InvalidAltNumber ) {
 					if ( _alt==1 ) {
 						if ( _parseListeners!=null )
@@ -856,7 +856,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 						{
 						State = 433;
 						_errHandler.Sync(this);
-						switch ( Interpreter.AdaptivePredict(_input,62,_ctx) ) {
+						switch ( Interpreter.AdaptivePredict(_input,61,_ctx) ) {
 						case 1:
 							{
 							_localctx = new MulDivModContext(new ExprContext(_parentctx, _parentState));
@@ -1187,7 +1187,7 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 					}
 					State = 437;
 					_errHandler.Sync(this);
-					_alt = Interpreter.AdaptivePredict(_input,63,_ctx);
+					_alt = Interpreter.AdaptivePredict(_input,62,_ctx);
 				}
 				}
 			}

@@ -540,6 +540,74 @@ public partial class ExprParser : Parser
 			}
 			return false;
 		}
+		protected bool ExecuteAdd(ExprExecuteRelated related, ExprOperand operand)
+		{
+			return ExecuteAddSub(related, operand, true);
+		}
+		protected bool ExecuteSub(ExprExecuteRelated related, ExprOperand operand)
+		{
+			return ExecuteAddSub(related, operand, false);
+		}
+		private bool ExecuteAddSub(ExprExecuteRelated related, ExprOperand operand, bool isAdd)
+		{
+			try
+			{
+				ExprOperand leftExprOperand = related.GetExprOperand(_leftExprContext);
+				related._implement.ExecuteExpr(related, leftExprOperand);
+				if (leftExprOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+				ExprOperand rightExprOperand = related.GetExprOperand(_rightExprContext);
+				related._implement.ExecuteExpr(related, rightExprOperand);
+				if (rightExprOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+
+				// 左值的类型决定运算方式：数字、字符串连接、日期加减时间间隔、时间间隔加减
+				object left = leftExprOperand.Value;
+				object right = rightExprOperand.Value;
+				object result = null;
+				switch (CalcUtil.GetExprDataType(left))
+				{
+					case ExprDataType.Number:
+						if (CalcUtil.IsNumber(right))
+						{
+							result = isAdd ? Convert.ToDecimal(left) + Convert.ToDecimal(right) : Convert.ToDecimal(left) - Convert.ToDecimal(right);
+						}
+						break;
+					case ExprDataType.String:
+						if (isAdd && right is string)
+						{
+							result = (string)left + (string)right;
+						}
+						break;
+					case ExprDataType.DateTime:
+						if (right is TimeSpan)
+						{
+							result = isAdd ? (DateTime)left + (TimeSpan)right : (DateTime)left - (TimeSpan)right;
+						}
+						else if (!isAdd && right is DateTime)
+						{
+							result = (DateTime)left - (DateTime)right;
+						}
+						break;
+					case ExprDataType.TimeSpan:
+						if (right is TimeSpan)
+						{
+							result = isAdd ? (TimeSpan)left + (TimeSpan)right : (TimeSpan)left - (TimeSpan)right;
+						}
+						break;
+				}
+				if (result == null)
+				{
+					operand.SetException(new Exception(), related);
+					return false;
+				}
+				operand.SetValue(result);
+				return true;
+			}
+			catch (Exception e)
+			{
+				operand.SetException(e, related);
+				return false;
+			}
+		}
     }
 }
 }
