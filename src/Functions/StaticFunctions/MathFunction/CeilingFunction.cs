@@ -60,7 +60,7 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
                 {
                     decimal val = numbers[0];
                     decimal target = numbers[1];
-                    decimal remainder = val % target;
+                    decimal remainder = (val % target + target) % target;
                     // 輸入值整除目標值:
                     decimal retVal = remainder == 0m ? val : (target + val - remainder);
                     operand.SetValue(retVal);
