@@ -9,6 +9,10 @@ namespace NORTANEX.Antlr4ExprEval.Xml
     /// </summary>
     public class ObjectSerializerContext
     {
+        private const string ROOT_NODE_NAME = "ObjectSerializer";
+        private const string REF_CACHE_ROOT_NODE_NAME = "RefCache";
+        private const string DATA_ROOT_NODE_NAME = "Data";
+
         /// <summary>
         /// 引用对象缓存
         /// </summary>
@@ -119,6 +123,49 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         public void RegisterExternalObject(string key, object value)
         {
             this._externalObject[key] = value;
+        }
+
+        /// <summary>
+        /// 把对象保存到一个新的Xml文档中：根节点下是引用缓存的根节点和数据节点的根节点
+        /// </summary>
+        /// <param name="value">待保存的对象</param>
+        /// <returns>Xml文档</returns>
+        public XmlDocument Save(object value)
+        {
+            Reset();
+            this._document = new XmlDocument();
+            XmlNode rootNode = this._document.AppendChild(this._document.CreateElement(ROOT_NODE_NAME));
+            this._refCacheRootNode = rootNode.AppendChild(this._document.CreateElement(REF_CACHE_ROOT_NODE_NAME));
+            this._dataRootNode = rootNode.AppendChild(this._document.CreateElement(DATA_ROOT_NODE_NAME));
+            if (value == null)
+            {
+                this._dataRootNode.AppendChild(this._document.CreateElement("null"));
+            }
+            else
+            {
+                IObjectSerializer serializer = GetSerializer(value.GetType());
+                serializer.Save(this._dataRootNode.AppendChild(this._document.CreateElement(serializer.GetObjectName())), value);
+            }
+            return this._document;
+        }
+
+        /// <summary>
+        /// 从Save保存的Xml文档中读取对象
+        /// </summary>
+        /// <param name="document">Xml文档</param>
+        /// <returns>对象</returns>
+        public object Load(XmlDocument document)
+        {
+            Reset();
+            this._document = document;
+            this._refCacheRootNode = document.DocumentElement[REF_CACHE_ROOT_NODE_NAME];
+            this._dataRootNode = document.DocumentElement[DATA_ROOT_NODE_NAME];
+            XmlNode node = this._dataRootNode.FirstChild;
+            if (node.Name.Equals("null"))
+            {
+                return null;
+            }
+            return GetSerializer(node.Name).Load(node);
         }
 
         /// <summary>
