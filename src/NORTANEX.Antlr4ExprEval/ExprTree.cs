@@ -46,7 +46,7 @@ namespace NORTANEX.Antlr4ExprEval
                 _parser = new ExprParser(commonTokenStream);
                 _program = _parser.program();
                 IToken nextToken = commonTokenStream.Lt(1);
-                if (nextToken.Type != TokenConstants.Eof)
+                if (_program.exception != null || nextToken.Type != TokenConstants.Eof)
                 {
                     throw new Exception(string.Format("在{0}行{1}列存在错误,文本为:{2},异常信息:{3}.",
                         nextToken.Line, nextToken.Column, nextToken.Text, "无法解析表达式!"));

@@ -2,6 +2,9 @@ using NORTANEX.Antlr4ExprEval.GenerateCode;
 using NORTANEX.Antlr4ExprEval.Interfaces;
 using Xunit;
 
+// FunctionBaseCaller.Instance and the other singletons fill themselves on first use, one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NORTANEX.Antlr4ExprEval.Tests
 {
     public class EvalTests

@@ -50,6 +50,7 @@ namespace NORTANEX.Antlr4ExprEval.Tests
         [InlineData("(1", "<missing ')'>")]
         [InlineData("1 2", "在1行2列")]
         [InlineData("select 1", "select")]
+        [InlineData("", "<EOF>")]
         [InlineData("1 + t1.Name", "")]
         public void SyntaxErrorThrowsWithItsPosition(string text, string message)
         {
