@@ -209,10 +209,6 @@ namespace NORTANEX.Antlr4ExprEval.Utils
             }
 
             StringBuilder builder = new StringBuilder();
-            if (number < 0)
-            {
-                builder.Append("负");
-            }
             decimal rest = Math.Abs((decimal)number);
             List<int> sections = new List<int>();
             while (rest > 0)
@@ -221,17 +217,16 @@ namespace NORTANEX.Antlr4ExprEval.Utils
                 rest = decimal.Truncate(rest / 10000);
             }
 
-            bool written = false;
             bool needZero = false;
             for (int i = sections.Count - 1; i >= 0; i--)
             {
                 int section = sections[i];
                 if (section == 0)
                 {
-                    needZero = written;
+                    needZero = builder.Length > 0;
                     continue;
                 }
-                if (written && (needZero || section < 1000))
+                if (builder.Length > 0 && (needZero || section < 1000))
                 {
                     builder.Append(CHINESE_DIGITS[0]);
                 }
@@ -254,12 +249,16 @@ namespace NORTANEX.Antlr4ExprEval.Utils
                     started = true;
                 }
                 builder.Append(CHINESE_SECTION_UNITS[i]);
-                written = true;
                 needZero = false;
             }
 
+            // 10到19读作“十…”，不读“一十…”
             string text = builder.ToString();
-            return text.StartsWith("一十") ? text.Substring(1) : text.Replace("负一十", "负十");
+            if (text.StartsWith("一十"))
+            {
+                text = text.Substring(1);
+            }
+            return number < 0 ? "负" + text : text;
         }
 
         /// <summary>
