@@ -368,6 +368,7 @@ public partial class ExprParser : Parser {
                                 break;
                             case SimilarSqlDataTableColumnMode.AllColumn:
                                 {
+                                    if (config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex] == -1) break;
                                     var ds0Row = config.DataTables[_dstTableColumn._columnDesc._tableIndex].Rows[config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex]];
                                     for (var ind = _dstTableColumn._dstStartIndex; ind <= _dstTableColumn._dstEndIndex; ind++)
                                     {
@@ -380,6 +381,7 @@ public partial class ExprParser : Parser {
                                 break;
                             case SimilarSqlDataTableColumnMode.ColumnRange:
                                 {
+                                    if (config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex] == -1) break;
                                     var ds0Row = config.DataTables[_dstTableColumn._columnDesc._tableIndex].Rows[config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex]];
                                     for (var ind = _dstTableColumn._dstStartIndex; ind <= _dstTableColumn._dstEndIndex; ind++)
                                     {

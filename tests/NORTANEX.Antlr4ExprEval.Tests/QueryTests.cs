@@ -55,6 +55,9 @@ namespace NORTANEX.Antlr4ExprEval.Tests
             DataTable result = Query("select t1.Name, t2.Dept from emp, dept where t2.Id == t1.DeptId");
             Assert.Equal(new[] { new object[] { "Ann", "Labs" }, new object[] { "Bob", "Sales" }, new object[] { "Cid", "Labs" } }, Rows(result));
 
+            DataTable unmatched = Query("select t1.Name, t2.Dept, t2.*, t2.~ ColumnRange(0, 0) from emp, dept where t2.Id == t1.DeptId + 1");
+            Assert.Equal(new[] { new object[] { "Ann", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value }, new object[] { "Bob", "Labs", 2, "Labs", 2 } }, Rows(unmatched).Take(2));
+
             EvalTests.Failure("select t1.Name from emp, 3 where 1", NewTables());
             Assert.ThrowsAny<Exception>(() => new ExprTree("select t1.Name, t3.Dept from emp, dept where 1"));
         }
