@@ -82,6 +82,21 @@ namespace NORTANEX.Antlr4ExprEval.Tests
         }
 
         [Fact]
+        public void DecimalLiteralsIgnoreTheCurrentCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.75m, Value("1.5 + 0.25"));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void StringsDatesAndIndexing()
         {
             Assert.Equal('b', Value("\"abc\"[1]"));

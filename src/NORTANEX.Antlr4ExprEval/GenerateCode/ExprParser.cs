@@ -399,7 +399,7 @@ public partial class ExprParser : Parser {
 					string numberString=this.operate.Text;
 					if(numberString.Contains('.'))
 					{
-						this._numberValue=Convert.ToDecimal(numberString);
+						this._numberValue=Convert.ToDecimal(numberString, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					else
 					{
