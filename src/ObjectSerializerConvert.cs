@@ -190,7 +190,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
             }
             else
             {
-                return string.Join(",", value.Select(t => ObjectSerializerConvert.ToString(t)));
+                return string.Join(",", value.Select(t => t.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             }
         }
 
@@ -212,7 +212,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
                 float[] items = new float[length];
                 for (int i = 0; i < length; i++)
                 {
-                    items[i] = ObjectSerializerConvert.ToFloat(texts[i]);
+                    items[i] = float.Parse(texts[i], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 return items;
             }
@@ -308,7 +308,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
             }
             else
             {
-                return string.Join(",", value.Select(t => ObjectSerializerConvert.ToString(t)));
+                return string.Join(",", value.Select(t => t.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             }
         }
 
@@ -330,7 +330,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
                 double[] items = new double[length];
                 for (int i = 0; i < length; i++)
                 {
-                    items[i] = ObjectSerializerConvert.ToDouble(texts[i]);
+                    items[i] = double.Parse(texts[i], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 return items;
             }

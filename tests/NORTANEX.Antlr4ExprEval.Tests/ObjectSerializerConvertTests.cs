@@ -35,6 +35,22 @@ namespace NORTANEX.Antlr4ExprEval.Tests
         }
 
         [Fact]
+        public void FloatAndDoubleArraysRoundTripUnderACommaCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { 1.5, 2.25 }, ObjectSerializerConvert.ToDoubleArray(ObjectSerializerConvert.ToString(new[] { 1.5, 2.25 })));
+                Assert.Equal(new[] { 0.5f, 3f }, ObjectSerializerConvert.ToFloatArray(ObjectSerializerConvert.ToString(new[] { 0.5f, 3f })));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void BadTextFallsBackToTheDefault()
         {
             Assert.Equal(Color.Blue, ObjectSerializerConvert.ToColor("NoSuchColor", Color.Blue));
