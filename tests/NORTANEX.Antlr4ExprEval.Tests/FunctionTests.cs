@@ -17,6 +17,7 @@ namespace NORTANEX.Antlr4ExprEval.Tests
         public void MathFunctions()
         {
             Assert.Equal(3.14m, Number("Round(3.14159, 2)"));
+            Assert.Equal(3.13m, Number("Round(2.5) + Round(0.125, 2)"));
             Assert.Equal(5.5m, Number("Max(1, 5.5, 3)"));
             Assert.Equal(2m, Number("Min(IntList(4, 2), 3)"));
             Assert.Equal(-5m, Number("Ceiling(-7, 5)"));
@@ -31,6 +32,9 @@ namespace NORTANEX.Antlr4ExprEval.Tests
             ExprExecuteRelated related = new ExprExecuteRelated(new ExprTree("Sin(30) + Asin(1) - Acos(1) - Atan(0) - Atan2(0, 1)"));
             related.AngleUnit = AngleUnit.Degree;
             Assert.Equal(90.5m, Math.Round(Convert.ToDecimal(related.Eval().Value), 6));
+            related = new ExprExecuteRelated(new ExprTree("Sinh(1) - Cosh(1) + Tanh(1)"));
+            related.AngleUnit = AngleUnit.Degree;
+            Assert.Equal(0.393715m, Math.Round(Convert.ToDecimal(related.Eval().Value), 6));
             Assert.Equal(181m, Math.Round(Number("Degree(PI) + Radian(180) / PI"), 6));
 
             int random = (int)Number("Random(10)");
@@ -40,6 +44,8 @@ namespace NORTANEX.Antlr4ExprEval.Tests
 
             Failure("Ceiling(1, 2, 3)");
             Failure("Sqrt(\"a\")");
+            Failure("Max(1, 1 / 0)");
+            Failure("Min(1, 1 / 0)");
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
 {
     /// <summary>
     /// 雙餘弦值（參考微軟的函式）
-    /// (C#中，Math.Cosh只支援弧度制數值(0~3.142))
+    /// (參數不是角度，不按角度單位換算)
     /// </summary>
     public class CoshFunction : IStaticFunction
     {
@@ -33,7 +33,7 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
 
                 if (CalcUtil.IsNumber(expOperand.Value))
                 {
-                    decimal result = (decimal)Math.Cosh((double)related.ConvertToRadian(Convert.ToDecimal(expOperand.Value)));
+                    decimal result = (decimal)Math.Cosh((double)Convert.ToDecimal(expOperand.Value));
                     operand.SetValue(result);
                     return true;
                 }

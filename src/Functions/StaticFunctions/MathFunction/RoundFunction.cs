@@ -49,14 +49,14 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
                     case 1:
                         {
                             // 語法 Round(number)
-                            decimal retVal = Math.Round(numbers[0]);
+                            decimal retVal = Math.Round(numbers[0], MidpointRounding.AwayFromZero);
                             operand.SetValue(retVal);
                             return true;
                         }
                     case 2:
                         {
                             // 語法 Round(number, 3) -- 保留三位小數
-                            decimal retVal = Math.Round(numbers[0], (int)numbers[1]);
+                            decimal retVal = Math.Round(numbers[0], (int)numbers[1], MidpointRounding.AwayFromZero);
                             operand.SetValue(retVal);
                             return true;
                         }

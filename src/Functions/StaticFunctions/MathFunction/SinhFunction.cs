@@ -9,7 +9,7 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
 {
     /// <summary>
     /// 雙正弦值（參考微軟的函式）
-    ///(C#中，Math.Sinh只支援弧度制數值(0~3.142))
+    ///(參數不是角度，不按角度單位換算)
     /// </summary>
     public class SinhFunction : IStaticFunction
     {
@@ -32,7 +32,7 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
 
                 if (CalcUtil.IsNumber(expOperand.Value))
                 {
-                    decimal result = (decimal)Math.Sinh((double)related.ConvertToRadian(Convert.ToDecimal(expOperand.Value)));
+                    decimal result = (decimal)Math.Sinh((double)Convert.ToDecimal(expOperand.Value));
                     operand.SetValue(result);
                     return true;
                 }

@@ -24,6 +24,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
                 {
                     ExprOperand xValue = related.GetExprOperand(item);
                     related._implement.ExecuteExpr(related, xValue);
+                    if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
+                        return false;
                     if (xValue.ExecuteStatus == ExprExecuteStatus.Success)
                     {
                         if (CalcUtil.IsNumber(xValue.Value))

@@ -40,7 +40,7 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
 
                 if(CalcUtil.IsNumber(exprOperand.Value) == true)
                 {
-                    decimal tanhValue = (decimal)Math.Tanh((double)related.ConvertToRadian(Convert.ToDecimal(exprOperand.Value)));
+                    decimal tanhValue = (decimal)Math.Tanh((double)Convert.ToDecimal(exprOperand.Value));
                     operand.SetValue(tanhValue);
                     return true;
                 }
