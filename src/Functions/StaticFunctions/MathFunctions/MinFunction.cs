@@ -24,8 +24,6 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
                 {
                     ExprOperand xValue = related.GetExprOperand(item);
                     related._implement.ExecuteExpr(related, xValue);
-                    if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
-                        return false;
                     if (xValue.ExecuteStatus == ExprExecuteStatus.Success)
                     {
                         if (CalcUtil.IsNumber(xValue.Value))
@@ -50,6 +48,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
                                 }
                             }
                         }
+                    }
+                    else
+                    {
+                        return false;
                     }
                 }
                 if (xResult == null)
