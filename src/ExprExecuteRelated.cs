@@ -15,7 +15,7 @@ namespace NORTANEX.Antlr4ExprEval
         internal ITypeDictionary _typeDictionary;
 
         internal ExprOperand[] _exprOperands;
-        internal LambdaVariableValue[][] _labdaVariableValuesArray;
+        internal LambdaVariableValue[][] _lambdaVariableValuesArray;
         internal SimilarSqlDataTableCollectionContextConfig[] _similarSqlDataTableCollectionConfigs;
         internal ExprTree _exprTree;
         internal ExprOperand _rootOperand;
@@ -78,14 +78,14 @@ namespace NORTANEX.Antlr4ExprEval
                 _rootOperand = _exprOperands[_exprTree._mainExprContext.ExprCode];
 
                 var lambdaExprContextsCount = _exprTree._lambdaExprContexts.Length;
-                _labdaVariableValuesArray = new LambdaVariableValue[lambdaExprContextsCount][];
+                _lambdaVariableValuesArray = new LambdaVariableValue[lambdaExprContextsCount][];
                 for(var i = 0; i < lambdaExprContextsCount; i++)
                 {
                     var currentLambdaExprContext = _exprTree._lambdaExprContexts[i];
 
                     var lambdaExprVariableNamesCount = currentLambdaExprContext.GetLambdaExprVariableNames().Length;
                     var currentLambdaExprVariableValues = new LambdaVariableValue[lambdaExprVariableNamesCount];
-                    _labdaVariableValuesArray[i] = currentLambdaExprVariableValues;
+                    _lambdaVariableValuesArray[i] = currentLambdaExprVariableValues;
 
                     for(var j = 0; j < lambdaExprVariableNamesCount; j++)
                     {
@@ -183,7 +183,7 @@ namespace NORTANEX.Antlr4ExprEval
 
         public LambdaVariableValue GetLambdaVariableValue(ILambdaExprContext lambdaExprContext, int variableIndex)
         {
-            return _labdaVariableValuesArray[lambdaExprContext.LambdaExprCode][variableIndex];
+            return _lambdaVariableValuesArray[lambdaExprContext.LambdaExprCode][variableIndex];
         }
 
         /// <summary>

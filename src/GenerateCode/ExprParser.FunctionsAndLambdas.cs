@@ -253,7 +253,7 @@ public partial class ExprParser : Parser {
 		}
 		public void ClearVariableValue(ExprExecuteRelated related)
 		{
-			var variableValues= related._labdaVariableValuesArray[this._lambdaExprCode];
+			var variableValues= related._lambdaVariableValuesArray[this._lambdaExprCode];
 			foreach(var item in variableValues)
 			{
 				item.Reset();

@@ -10,7 +10,6 @@ using Antlr4.Runtime.Tree;
 using NORTANEX.Antlr4ExprEval.Utils;
 using NORTANEX.Antlr4ExprEval;
 using NORTANEX.Antlr4ExprEval.Interfaces;
-using IStream = System.Runtime.InteropServices.ComTypes.IStream;
 
 namespace NORTANEX.Antlr4ExprEval.GenerateCode {
     public partial class ExprParser : Parser
@@ -385,9 +384,9 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 
             public override void InitializationProcessing(ExprTree exprTree)
             {
-                var childExprOperands = expr();
-                _leftExprContext = childExprOperands[0];
-                _rightExprContext = childExprOperands[1];
+                var childExprContexts = expr();
+                _leftExprContext = childExprContexts[0];
+                _rightExprContext = childExprContexts[1];
             }
 
             public override bool DefaultImplement(ExprExecuteRelated related, ExprOperand operand)
@@ -678,8 +677,8 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
                         return false;
                     }
 
-                    var y = Convert.ToInt64(childExprOperand.Value);
-                    operand.SetValue(~y);
+                    var value = Convert.ToInt64(childExprOperand.Value);
+                    operand.SetValue(~value);
                     return true;
                 }
                 catch (Exception exception) {
@@ -726,9 +725,9 @@ namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 
             public override void InitializationProcessing(ExprTree exprTree)
             {
-                var childExprOperands = expr();
-                _leftExprContext = childExprOperands[0];
-                _rightExprContext = childExprOperands[1];
+                var childExprContexts = expr();
+                _leftExprContext = childExprContexts[0];
+                _rightExprContext = childExprContexts[1];
                 _operateType = operate.Type;
             }
 

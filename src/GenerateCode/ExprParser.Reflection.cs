@@ -127,7 +127,7 @@ public partial class ExprParser : Parser {
 					return false;
 				}
 
-				var propertyInfo = instanceOperand.Value.GetType().GetProperty(_propertyName, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | System.Reflection.BindingFlags.GetProperty);
+				var propertyInfo = instanceOperand.Value.GetType().GetProperty(_propertyName, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.GetProperty);
 				if (propertyInfo == null)
 				{
 					//参照不能
@@ -614,10 +614,10 @@ public partial class ExprParser : Parser {
 			var checkExprContextParent = this.parent as ExprContext;
 			while (checkExprContextParent != null)
 			{
-				var cast = checkExprContextParent as ISimilarSqlExprContext;
-				if (cast != null)
+				var similarSqlExprContext = checkExprContextParent as ISimilarSqlExprContext;
+				if (similarSqlExprContext != null)
 				{
-					_similarSqlExprContext = cast;
+					_similarSqlExprContext = similarSqlExprContext;
 					break;
 				}
 				checkExprContextParent = checkExprContextParent.parent as ExprContext;
