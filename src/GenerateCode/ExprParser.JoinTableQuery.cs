@@ -87,20 +87,20 @@ public partial class ExprParser : Parser {
                     list.Add(d._tableColumnContext);
                 }
             }
-            _resetChildExprContexts1 = list.ToArray();
+            _resetColumnExprContexts = list.ToArray();
 
             var tableCount = _whereExprContexts.Length;
-            _resetChildExprContextsArray2 = new ExprContext[tableCount][];
+            _resetWhereExprContexts = new ExprContext[tableCount][];
             for (int i = 0; i < tableCount; i++)
             {
-                var list2 = new List<ExprContext>();
-                var ec = _whereExprContexts[i];
-                if (!ec.IsConstantExprContext)
+                var whereChildExprContexts = new List<ExprContext>();
+                var whereExprContext = _whereExprContexts[i];
+                if (!whereExprContext.IsConstantExprContext)
                 {
-                    list2.Add(ec);
-                    list2.AddRange(exprTree.GetPosterityNoConstExprContexts(ec));
+                    whereChildExprContexts.Add(whereExprContext);
+                    whereChildExprContexts.AddRange(exprTree.GetPosterityNoConstExprContexts(whereExprContext));
                 }
-                _resetChildExprContextsArray2[i] = list2.ToArray();
+                _resetWhereExprContexts[i] = whereChildExprContexts.ToArray();
             }
         }
         public override bool DefaultImplement(ExprExecuteRelated related, ExprOperand operand)
@@ -117,10 +117,10 @@ public partial class ExprParser : Parser {
                 var srcDataTables = new DataTable[_srcDataTableCount];
                 for (int i = 0; i < _srcDataTableCount; i++)
                 {
-                    var ope1 = related.GetExprOperand(_tableExprContexts[i]);
-                    related._implement.ExecuteExpr(related, ope1);
-                    if (ope1.ExecuteStatus != ExprExecuteStatus.Success) return false;
-                    var dt = ope1.Value as DataTable;
+                    var tableOpd = related.GetExprOperand(_tableExprContexts[i]);
+                    related._implement.ExecuteExpr(related, tableOpd);
+                    if (tableOpd.ExecuteStatus != ExprExecuteStatus.Success) return false;
+                    var dt = tableOpd.Value as DataTable;
                     if (dt == null)
                     {
                         operand.SetException(new Exception(), related);
@@ -134,7 +134,7 @@ public partial class ExprParser : Parser {
                 }
                 config.DataTables = srcDataTables;
 
-                var dt0 = srcDataTables[0];
+                var firstDataTable = srcDataTables[0];
 
                 var dstTableColumns = new SimilarSqlDataTableDstTableColumn[_columnDescribes.Length];
                 var dstDataColumnNames = new List<string>();
@@ -160,23 +160,23 @@ public partial class ExprParser : Parser {
                                 Type dataType = null;
                                 if (columnDesc._dataTypeExprContext != null)
                                 {
-                                    var ope2 = related.GetExprOperand(columnDesc._dataTypeExprContext);
-                                    related._implement.ExecuteExpr(related, ope2);
-                                    if (ope2.ExecuteStatus != ExprExecuteStatus.Success) return false;
-                                    dataType = ope2.Value as Type;
+                                    var dataTypeOpd = related.GetExprOperand(columnDesc._dataTypeExprContext);
+                                    related._implement.ExecuteExpr(related, dataTypeOpd);
+                                    if (dataTypeOpd.ExecuteStatus != ExprExecuteStatus.Success) return false;
+                                    dataType = dataTypeOpd.Value as Type;
                                 }
                                 else if(columnDesc._tableColumnContext._presetColumnInfo!=null){
                                     dataType = columnDesc._tableColumnContext._presetColumnInfo._dataType;
                                 }
                                 else if (columnDesc._tableIndex >= 0)
                                 {
-                                    var dc = srcDataTables[columnDesc._tableIndex].Columns[columnDesc._tableColumnContext._columnName];
-                                    if (dc != null) dataType = dc.DataType;
+                                    var srcColumn = srcDataTables[columnDesc._tableIndex].Columns[columnDesc._tableColumnContext._columnName];
+                                    if (srcColumn != null) dataType = srcColumn.DataType;
                                 }
                                 else if (columnDesc._tableIndex == -1)
                                 {
-                                    var dc2 = DataTableUtil.FindDstDataColumnBySrcColumnName(dstTableColumns, columnDescsIndex, columnDesc._tableColumnContext._columnName);
-                                    if (dc2 != null) dataType = dc2.DataType;
+                                    var dstColumn = DataTableUtil.FindDstDataColumnBySrcColumnName(dstTableColumns, columnDescsIndex, columnDesc._tableColumnContext._columnName);
+                                    if (dstColumn != null) dataType = dstColumn.DataType;
                                 }
                                 if (dataType == null)
                                 {
@@ -203,10 +203,10 @@ public partial class ExprParser : Parser {
                                 Type dataType = null;
                                 if (columnDesc._dataTypeExprContext != null)
                                 {
-                                    var ope2 = related.GetExprOperand(columnDesc._dataTypeExprContext);
-                                    related._implement.ExecuteExpr(related, ope2);
-                                    if (ope2.ExecuteStatus != ExprExecuteStatus.Success) return false;
-                                    dataType = ope2.Value as Type;
+                                    var dataTypeOpd = related.GetExprOperand(columnDesc._dataTypeExprContext);
+                                    related._implement.ExecuteExpr(related, dataTypeOpd);
+                                    if (dataTypeOpd.ExecuteStatus != ExprExecuteStatus.Success) return false;
+                                    dataType = dataTypeOpd.Value as Type;
                                 }
                                 else { 
                                     dataType = typeof(string);
@@ -299,7 +299,7 @@ public partial class ExprParser : Parser {
                 }
 
                 var srcTableRowIndex = -1;
-                foreach (DataRow sr in dt0.Rows)
+                foreach (DataRow firstTableRow in firstDataTable.Rows)
                 {
                     srcTableRowIndex++;
 
@@ -308,7 +308,7 @@ public partial class ExprParser : Parser {
                     config.DataRowIndexs[0] = srcTableRowIndex;
                     config.NewRowIndex = srcTableRowIndex;
 
-                    foreach (var childExprContext in _resetChildExprContexts1)
+                    foreach (var childExprContext in _resetColumnExprContexts)
                     {
                         var ope = related.GetExprOperand(childExprContext);
                         ope.Reset();
@@ -317,8 +317,8 @@ public partial class ExprParser : Parser {
                     for (int srcDataTableIndex = 1; srcDataTableIndex < _srcDataTableCount; srcDataTableIndex++)
                     {
                         var srcDataTable = srcDataTables[srcDataTableIndex];
-                        var ecWhere = _whereExprContexts[srcDataTableIndex - 1];
-                        var whereOperand = related.GetExprOperand(ecWhere);
+                        var whereExprContext = _whereExprContexts[srcDataTableIndex - 1];
+                        var whereOperand = related.GetExprOperand(whereExprContext);
 
                         var startMatchRowIndex = -1;
                         var srcRowCount = config.DataRowCounts[srcDataTableIndex];
@@ -326,7 +326,7 @@ public partial class ExprParser : Parser {
                         {
                             config.DataRowIndexs[srcDataTableIndex] = rowIndex;
 
-                            foreach (var childExprContext in _resetChildExprContextsArray2[srcDataTableIndex - 1])
+                            foreach (var childExprContext in _resetWhereExprContexts[srcDataTableIndex - 1])
                             {
                                 var ope = related.GetExprOperand(childExprContext);
                                 ope.Reset();
@@ -343,52 +343,52 @@ public partial class ExprParser : Parser {
 
                     }
 
-                    foreach (var _dstTableColumn in dstTableColumns)
+                    foreach (var dstTableColumn in dstTableColumns)
                     {
-                        var columnMode = _dstTableColumn._columnDesc._columnMode;
+                        var columnMode = dstTableColumn._columnDesc._columnMode;
                         switch (columnMode)
                         {
                             case SimilarSqlDataTableColumnMode.SingleColumn:
                                 {
-                                    var ope = related.GetExprOperand(_dstTableColumn._columnDesc._columnExprContext);
+                                    var ope = related.GetExprOperand(dstTableColumn._columnDesc._columnExprContext);
                                     related._implement.ExecuteExpr(related, ope);
                                     if (ope.ExecuteStatus != ExprExecuteStatus.Success || ope.Value == null || ope.Value == DBNull.Value
-                                        || !DataTableUtil.TryConvertType(ope.Value, _dstTableColumn._dstDataColumns[0].DataType, out var valCov)) continue;
-                                    newRow[_dstTableColumn._dstDataColumns[0]] = valCov;
+                                        || !DataTableUtil.TryConvertType(ope.Value, dstTableColumn._dstDataColumns[0].DataType, out var convertedValue)) continue;
+                                    newRow[dstTableColumn._dstDataColumns[0]] = convertedValue;
                                 }
                                 break;
                             case SimilarSqlDataTableColumnMode.SingleExpr:
                                 {
-                                    var ope = related.GetExprOperand(_dstTableColumn._columnDesc._columnExprContext);
+                                    var ope = related.GetExprOperand(dstTableColumn._columnDesc._columnExprContext);
                                     related._implement.ExecuteExpr(related, ope);
                                     if (ope.ExecuteStatus != ExprExecuteStatus.Success || ope.Value == null || ope.Value == DBNull.Value
-                                        || !DataTableUtil.TryConvertType(ope.Value, _dstTableColumn._dstDataColumns[0].DataType, out var valCov)) continue;
-                                    newRow[_dstTableColumn._dstDataColumns[0]] = valCov;
+                                        || !DataTableUtil.TryConvertType(ope.Value, dstTableColumn._dstDataColumns[0].DataType, out var convertedValue)) continue;
+                                    newRow[dstTableColumn._dstDataColumns[0]] = convertedValue;
                                 }
                                 break;
                             case SimilarSqlDataTableColumnMode.AllColumn:
                                 {
-                                    if (config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex] == -1) break;
-                                    var ds0Row = config.DataTables[_dstTableColumn._columnDesc._tableIndex].Rows[config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex]];
-                                    for (var ind = _dstTableColumn._dstStartIndex; ind <= _dstTableColumn._dstEndIndex; ind++)
+                                    if (config.DataRowIndexs[dstTableColumn._columnDesc._tableIndex] == -1) break;
+                                    var tableRow = config.DataTables[dstTableColumn._columnDesc._tableIndex].Rows[config.DataRowIndexs[dstTableColumn._columnDesc._tableIndex]];
+                                    for (var ind = dstTableColumn._dstStartIndex; ind <= dstTableColumn._dstEndIndex; ind++)
                                     {
-                                        var srcdsIndex = ind - _dstTableColumn._dstStartIndex;
-                                        var _srcDataColumn = _dstTableColumn._srcDataColumns[srcdsIndex];
-                                        var _dstDataColumn = _dstTableColumn._dstDataColumns[srcdsIndex];
-                                        newRow[_dstDataColumn] = ds0Row[_srcDataColumn];
+                                        var columnIndex = ind - dstTableColumn._dstStartIndex;
+                                        var srcColumn = dstTableColumn._srcDataColumns[columnIndex];
+                                        var dstColumn = dstTableColumn._dstDataColumns[columnIndex];
+                                        newRow[dstColumn] = tableRow[srcColumn];
                                     }
                                 }
                                 break;
                             case SimilarSqlDataTableColumnMode.ColumnRange:
                                 {
-                                    if (config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex] == -1) break;
-                                    var ds0Row = config.DataTables[_dstTableColumn._columnDesc._tableIndex].Rows[config.DataRowIndexs[_dstTableColumn._columnDesc._tableIndex]];
-                                    for (var ind = _dstTableColumn._dstStartIndex; ind <= _dstTableColumn._dstEndIndex; ind++)
+                                    if (config.DataRowIndexs[dstTableColumn._columnDesc._tableIndex] == -1) break;
+                                    var tableRow = config.DataTables[dstTableColumn._columnDesc._tableIndex].Rows[config.DataRowIndexs[dstTableColumn._columnDesc._tableIndex]];
+                                    for (var ind = dstTableColumn._dstStartIndex; ind <= dstTableColumn._dstEndIndex; ind++)
                                     {
-                                        var srcdsIndex = ind - _dstTableColumn._dstStartIndex;
-                                        var _srcDataColumn = _dstTableColumn._srcDataColumns[srcdsIndex];
-                                        var _dstDataColumn = _dstTableColumn._dstDataColumns[srcdsIndex];
-                                        newRow[_dstDataColumn] = ds0Row[_srcDataColumn];
+                                        var columnIndex = ind - dstTableColumn._dstStartIndex;
+                                        var srcColumn = dstTableColumn._srcDataColumns[columnIndex];
+                                        var dstColumn = dstTableColumn._dstDataColumns[columnIndex];
+                                        newRow[dstColumn] = tableRow[srcColumn];
                                     }
                                 }
                                 break;

@@ -99,11 +99,11 @@ public partial class ExprParser : Parser {
 					SimilarSqlDataTableColumnMode columnMode = columnDesc._columnMode;
 					switch(columnMode) {
 						case SimilarSqlDataTableColumnMode.SingleColumn: {
-								SimilarSqlDataTableDstTableColumn dstTablesColumn = new SimilarSqlDataTableDstTableColumn();
-								dstTablesColumn._dstStartIndex = nextDstStartIndex;
-								dstTablesColumn._dstEndIndex = nextDstStartIndex;
-								dstTablesColumn._columnDesc = columnDesc;
-								dstTableColumns[index] = dstTablesColumn;
+								SimilarSqlDataTableDstTableColumn dstTableColumn = new SimilarSqlDataTableDstTableColumn();
+								dstTableColumn._dstStartIndex = nextDstStartIndex;
+								dstTableColumn._dstEndIndex = nextDstStartIndex;
+								dstTableColumn._columnDesc = columnDesc;
+								dstTableColumns[index] = dstTableColumn;
 
 								string resultColumnName = DataTableUtil.GetColumnName(columnDesc._columnName, toCheckColumnNames);
 								toCheckColumnNames.Add(resultColumnName);
@@ -136,16 +136,16 @@ public partial class ExprParser : Parser {
 									return false;
 								}
 								DataColumn resultColumn = new DataColumn(resultColumnName, resultTableColumnType);
-								dstTablesColumn._dstDataColumns = new DataColumn[] { resultColumn };
+								dstTableColumn._dstDataColumns = new DataColumn[] { resultColumn };
 								nextDstStartIndex++;
 								break;
 							}
 						case SimilarSqlDataTableColumnMode.SingleExpr: {
-								SimilarSqlDataTableDstTableColumn dstTablesColumn = new SimilarSqlDataTableDstTableColumn();
-								dstTablesColumn._dstStartIndex = nextDstStartIndex;
-								dstTablesColumn._dstEndIndex = nextDstStartIndex;
-								dstTablesColumn._columnDesc = columnDesc;
-								dstTableColumns[index] = dstTablesColumn;
+								SimilarSqlDataTableDstTableColumn dstTableColumn = new SimilarSqlDataTableDstTableColumn();
+								dstTableColumn._dstStartIndex = nextDstStartIndex;
+								dstTableColumn._dstEndIndex = nextDstStartIndex;
+								dstTableColumn._columnDesc = columnDesc;
+								dstTableColumns[index] = dstTableColumn;
 
 								string resultColumnName = DataTableUtil.GetColumnName(columnDesc._columnName, toCheckColumnNames);
 								toCheckColumnNames.Add(resultColumnName);
@@ -167,15 +167,15 @@ public partial class ExprParser : Parser {
 									return false;
 								}
 								DataColumn resultColumn = new DataColumn(resultColumnName, resultTableColumnType);
-								dstTablesColumn._dstDataColumns = new DataColumn[] { resultColumn };
+								dstTableColumn._dstDataColumns = new DataColumn[] { resultColumn };
 								nextDstStartIndex++;
 								break;
 							}
 						case SimilarSqlDataTableColumnMode.AllColumn: {
-								SimilarSqlDataTableDstTableColumn dstTablesColumn = new SimilarSqlDataTableDstTableColumn();
-								dstTablesColumn._dstStartIndex = nextDstStartIndex;
-								dstTablesColumn._columnDesc = columnDesc;
-								dstTableColumns[index] = dstTablesColumn;
+								SimilarSqlDataTableDstTableColumn dstTableColumn = new SimilarSqlDataTableDstTableColumn();
+								dstTableColumn._dstStartIndex = nextDstStartIndex;
+								dstTableColumn._columnDesc = columnDesc;
+								dstTableColumns[index] = dstTableColumn;
 
 								int tableIndex = columnDesc._tableIndex;
 								int columnCount = config.DataColumnCounts[tableIndex];
@@ -189,17 +189,17 @@ public partial class ExprParser : Parser {
 									dstColumns[j] = new DataColumn(resultColumnName, srcColumn.DataType);
 									srcColumns[j] = srcColumn;
 								}
-								dstTablesColumn._dstDataColumns = dstColumns;
-								dstTablesColumn._srcDataColumns = srcColumns;
+								dstTableColumn._dstDataColumns = dstColumns;
+								dstTableColumn._srcDataColumns = srcColumns;
 								nextDstStartIndex += columnCount;
-								dstTablesColumn._dstEndIndex = nextDstStartIndex - 1;
+								dstTableColumn._dstEndIndex = nextDstStartIndex - 1;
 								break;
 							}
 						case SimilarSqlDataTableColumnMode.ColumnRange: {
-								SimilarSqlDataTableDstTableColumn dstTablesColumn = new SimilarSqlDataTableDstTableColumn();
-								dstTablesColumn._dstStartIndex = nextDstStartIndex;
-								dstTablesColumn._columnDesc = columnDesc;
-								dstTableColumns[index] = dstTablesColumn;
+								SimilarSqlDataTableDstTableColumn dstTableColumn = new SimilarSqlDataTableDstTableColumn();
+								dstTableColumn._dstStartIndex = nextDstStartIndex;
+								dstTableColumn._columnDesc = columnDesc;
+								dstTableColumns[index] = dstTableColumn;
 
 								ExprOperand columnRangeOpd = related.GetExprOperand(columnDesc._columnExprContext);
 								related._implement.ExecuteExpr(related, columnRangeOpd);
@@ -224,10 +224,10 @@ public partial class ExprParser : Parser {
 									DataColumn dstColumn = new DataColumn(resultColumnName, srcColumn.DataType);
 									dstColumns.Add(dstColumn);
 								}
-								dstTablesColumn._dstDataColumns = dstColumns.ToArray();
-								dstTablesColumn._srcDataColumns = srcColumns.ToArray();
+								dstTableColumn._dstDataColumns = dstColumns.ToArray();
+								dstTableColumn._srcDataColumns = srcColumns.ToArray();
 								nextDstStartIndex += columnCount;
-								dstTablesColumn._dstEndIndex = nextDstStartIndex - 1;
+								dstTableColumn._dstEndIndex = nextDstStartIndex - 1;
 								break;
 							}
 					}
@@ -239,12 +239,12 @@ public partial class ExprParser : Parser {
 					resultDataTable.Columns.AddRange(dstTableColumn._dstDataColumns);
 				}
 
-				int rowIndexTemp = 0;
+				int srcRowIndex = 0;
 				int newRowIndex = 0;
 				foreach(DataRow dataRow in srcDataTable.Rows) {
 					config.NewRow = null;
-					config.DataRowIndexs[0] = rowIndexTemp;
-					rowIndexTemp++;
+					config.DataRowIndexs[0] = srcRowIndex;
+					srcRowIndex++;
 					//判断是否满足初始条件（写在这里提高效率）
 					foreach(var childContext in _resetChildExprContexts) {
 						var childOpd = related.GetExprOperand(childContext);
@@ -527,8 +527,8 @@ public partial class ExprParser : Parser {
 		private SimilarSqlDataTableColumnDescribe[] _columnDescribes = null;
 		protected ExprContext[] _tableExprContexts = null;
 		protected ExprContext[] _whereExprContexts = null;
-		protected ExprContext[] _resetChildExprContexts1 = null;
-		protected ExprContext[][] _resetChildExprContextsArray2 = null;
+		protected ExprContext[] _resetColumnExprContexts = null;
+		protected ExprContext[][] _resetWhereExprContexts = null;
 		//---------------------------------
 		public int SrcDataTableCount {
 			get { return _srcDataTableCount; }
