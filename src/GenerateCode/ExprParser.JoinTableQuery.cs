@@ -426,38 +426,38 @@ public partial class ExprParser : Parser {
         {
             try
             {
-                Type tp = null;
+                Type type = null;
                 //获取特定命名空间下的类型，这个需要导入命名空间信息
                 if (_typeName.Contains('.'))
                 {
                     foreach (var typeImport in related._exprTree._typeImports)
                     {
-                        if (typeImport.GetTypeByFullName(_typeName, out tp))
+                        if (typeImport.GetTypeByFullName(_typeName, out type))
                         {
                             break;
                         }
                     }
-                    if (tp == null) tp = related._typeDictionary.GetTypeByFullName(_typeName);
+                    if (type == null) type = related._typeDictionary.GetTypeByFullName(_typeName);
                 }
                 else
                 {
                     foreach (var typeImport in related._exprTree._typeImports)
                     {
-                        if (typeImport.GetTypeByName(_typeName, out tp))
+                        if (typeImport.GetTypeByName(_typeName, out type))
                         {
                             break;
                         }
                     }
-                    if (tp == null) tp = related._typeDictionary.GetTypeByName(_typeName);
+                    if (type == null) type = related._typeDictionary.GetTypeByName(_typeName);
                 }
 
-                if (tp == null)
+                if (type == null)
                 {
                     operand.SetException(new Exception(), related);
                     return false;
                 }
 
-                operand.SetValue(tp);
+                operand.SetValue(type);
                 return true;
             }
             catch (Exception ex)
@@ -501,10 +501,10 @@ public partial class ExprParser : Parser {
         public SimilarSqlDataTablePresetColumnInfo[] PresetColumnInfos { get { return _presetColumnInfos; } }
      
         private SimilarSqlDataTableColumnDescribe[] _columnDescribes;
-        protected ExprParser.ExprContext _tableExprContext;
+        protected ExprContext _tableExprContext;
 
         private DataTableGroupbyColumnInfo[] _groupColumnInfos;
-        protected ExprParser.ExprContext[] _resetChildExprContexts;
+        protected ExprContext[] _resetChildExprContexts;
         public int SrcDataTableCount => 1;
     }
 }

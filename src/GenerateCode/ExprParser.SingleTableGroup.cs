@@ -32,42 +32,42 @@ public partial class ExprParser : Parser
 					int terminalType = terminalNodeImpl.symbol.Type;
 					switch (terminalType)
 					{
-						case 53:
+						case ExprParser.WHERE:
 							break;
-						case 55:
+						case ExprParser.IMPORT:
 							break;
-						case 56:
+						case ExprParser.TYPEOF:
 							break;
-						case 58:
+						case ExprParser.TABLE_COLUMN:
 							break;
-						case 51:
+						case ExprParser.SELECT:
 							section = 0;
 							break;
-						case 52:
+						case ExprParser.FROM:
 							section = 1;
 							if (columnDescribes.LastOrDefault() != columnDescribe && columnDescribe._columnMode != SimilarSqlDataTableColumnMode.None) columnDescribes.Add(columnDescribe);
 							break;
-						case 54:
+						case ExprParser.GROUPBY:
 							section = 2;
 							break;
-						case 30:
+						case ExprParser.COMMA:
 							if (section != 0) break;
 							if (columnDescribe._columnMode != SimilarSqlDataTableColumnMode.None) columnDescribes.Add(columnDescribe);
 							columnDescribe = new SimilarSqlDataTableColumnDescribe();
 							break;
-						case 59:
+						case ExprParser.TABLE_ALL_COLUMN:
 							columnDescribe._columnMode = SimilarSqlDataTableColumnMode.AllColumn;
 							string allText = terminalNodeImpl.symbol.Text;
-							columnDescribe._tableIndex = System.Convert.ToInt32(CompiledRegex.DATA_TABLE_INDEX_REGEX.Match(allText).Value) - 1;
+							columnDescribe._tableIndex = Convert.ToInt32(CompiledRegex.DATA_TABLE_INDEX_REGEX.Match(allText).Value) - 1;
 							if (columnDescribe._tableIndex == -1) throw new Exception();
 							break;
-						case 60:
+						case ExprParser.TABLE_RANGE_COLUMN:
 							columnDescribe._columnMode = SimilarSqlDataTableColumnMode.ColumnRange;
 							string rangeText = terminalNodeImpl.symbol.Text;
-							columnDescribe._tableIndex = System.Convert.ToInt32(CompiledRegex.DATA_TABLE_INDEX_REGEX.Match(rangeText).Value) - 1;
+							columnDescribe._tableIndex = Convert.ToInt32(CompiledRegex.DATA_TABLE_INDEX_REGEX.Match(rangeText).Value) - 1;
 							if (columnDescribe._tableIndex == -1) throw new Exception();
 							break;
-						case 57:
+						case ExprParser.ID:
 							if (section == 0)
 							{
 								columnDescribe._columnName = terminalNodeImpl.symbol.Text;
@@ -79,26 +79,26 @@ public partial class ExprParser : Parser
 							}
 							break;
 
-						case 37:
+						case ExprParser.NUMBER:
 							if (section != 2) break;
-							IntDataTableGroupbyColumnInfo numberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(System.Convert.ToInt32(terminalNodeImpl.symbol.Text));
+							IntDataTableGroupbyColumnInfo numberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(Convert.ToInt32(terminalNodeImpl.symbol.Text));
 							groupColumnInfos.Add(numberDataTableGroupbyColumnInfo);
 							break;
-						case 40:
+						case ExprParser.HEXADECIMAL_NUMBER:
 							if (section != 2) break;
-							IntDataTableGroupbyColumnInfo hexaNumberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(System.Convert.ToInt32(terminalNodeImpl.symbol.Text, 16));
+							IntDataTableGroupbyColumnInfo hexaNumberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(Convert.ToInt32(terminalNodeImpl.symbol.Text, 16));
 							groupColumnInfos.Add(hexaNumberDataTableGroupbyColumnInfo);
 							break;
-						case 39:
+						case ExprParser.OCTAL_NUMBER:
 							if (section != 2) break;
 							string octalNumberText = terminalNodeImpl.symbol.Text;
-							IntDataTableGroupbyColumnInfo octalNumberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(System.Convert.ToInt32(octalNumberText.Substring(2, octalNumberText.Length - 2), 8));
+							IntDataTableGroupbyColumnInfo octalNumberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(Convert.ToInt32(octalNumberText.Substring(2, octalNumberText.Length - 2), 8));
 							groupColumnInfos.Add(octalNumberDataTableGroupbyColumnInfo);
 							break;
-						case 38:
+						case ExprParser.BINARY_NUMBER:
 							if (section != 2) break;
 							string binaryNumberText = terminalNodeImpl.symbol.Text;
-							IntDataTableGroupbyColumnInfo binaryNumberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(System.Convert.ToInt32(binaryNumberText.Substring(2, binaryNumberText.Length - 2), 2));
+							IntDataTableGroupbyColumnInfo binaryNumberDataTableGroupbyColumnInfo = new IntDataTableGroupbyColumnInfo(Convert.ToInt32(binaryNumberText.Substring(2, binaryNumberText.Length - 2), 2));
 							groupColumnInfos.Add(binaryNumberDataTableGroupbyColumnInfo);
 							break;
 					}
@@ -115,7 +115,7 @@ public partial class ExprParser : Parser
 									columnDescribe._columnMode = SimilarSqlDataTableColumnMode.SingleColumn;
 									TableColumnContext tableColumnContext = child as TableColumnContext;
 									string text = tableColumnContext.GetText();
-									columnDescribe._tableIndex = System.Convert.ToInt32(CompiledRegex.DATA_TABLE_INDEX_REGEX.Match(text).Value) - 1;
+									columnDescribe._tableIndex = Convert.ToInt32(CompiledRegex.DATA_TABLE_INDEX_REGEX.Match(text).Value) - 1;
 									columnDescribe._columnName = CompiledRegex.DATA_TABLE_COLUMN_NAME_REGEX.Match(text).Value;
 									columnDescribe._columnExprContext = tableColumnContext;
 									columnDescribe._tableColumnContext = tableColumnContext;
@@ -159,7 +159,7 @@ public partial class ExprParser : Parser
 				{
 					if (!columnDescribe._columnExprContext.IsConstantExprContext)
 					{
-						resetChildExprContexts.Add(columnDescribe._columnExprContext as ExprContext);
+						resetChildExprContexts.Add(columnDescribe._columnExprContext);
 						resetChildExprContexts.AddRange(exprTree.GetPosterityNoConstExprContexts(columnDescribe._columnExprContext));
 					}
 				}
@@ -433,55 +433,55 @@ public partial class ExprParser : Parser
 				return false;
 			}
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode SELECT() { return GetToken(ExprParser.SELECT, 0); }
-		public Antlr4.Runtime.Tree.ITerminalNode FROM() { return GetToken(ExprParser.FROM, 0); }
-		public ExprParser.ExprContext[] expr()
+		public ITerminalNode SELECT() { return GetToken(ExprParser.SELECT, 0); }
+		public ITerminalNode FROM() { return GetToken(ExprParser.FROM, 0); }
+		public ExprContext[] expr()
 		{
-			return this.GetRuleContexts<ExprParser.ExprContext>();
+			return this.GetRuleContexts<ExprContext>();
 		}
-		public ExprParser.ExprContext expr(int i)
+		public ExprContext expr(int i)
 		{
-			return this.GetRuleContext<ExprParser.ExprContext>(i);
+			return this.GetRuleContext<ExprContext>(i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode GROUPBY() { return GetToken(ExprParser.GROUPBY, 0); }
-		public Antlr4.Runtime.Tree.ITerminalNode[] ID() { return GetTokens(ExprParser.ID); }
-		public Antlr4.Runtime.Tree.ITerminalNode ID(int i) {
+		public ITerminalNode GROUPBY() { return GetToken(ExprParser.GROUPBY, 0); }
+		public ITerminalNode[] ID() { return GetTokens(ExprParser.ID); }
+		public ITerminalNode ID(int i) {
 			return GetToken(ExprParser.ID, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] HEXADECIMAL_NUMBER() { return GetTokens(ExprParser.HEXADECIMAL_NUMBER); }
-		public Antlr4.Runtime.Tree.ITerminalNode HEXADECIMAL_NUMBER(int i) {
+		public ITerminalNode[] HEXADECIMAL_NUMBER() { return GetTokens(ExprParser.HEXADECIMAL_NUMBER); }
+		public ITerminalNode HEXADECIMAL_NUMBER(int i) {
 			return GetToken(ExprParser.HEXADECIMAL_NUMBER, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] OCTAL_NUMBER() { return GetTokens(ExprParser.OCTAL_NUMBER); }
-		public Antlr4.Runtime.Tree.ITerminalNode OCTAL_NUMBER(int i) {
+		public ITerminalNode[] OCTAL_NUMBER() { return GetTokens(ExprParser.OCTAL_NUMBER); }
+		public ITerminalNode OCTAL_NUMBER(int i) {
 			return GetToken(ExprParser.OCTAL_NUMBER, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] BINARY_NUMBER() { return GetTokens(ExprParser.BINARY_NUMBER); }
-		public Antlr4.Runtime.Tree.ITerminalNode BINARY_NUMBER(int i) {
+		public ITerminalNode[] BINARY_NUMBER() { return GetTokens(ExprParser.BINARY_NUMBER); }
+		public ITerminalNode BINARY_NUMBER(int i) {
 			return GetToken(ExprParser.BINARY_NUMBER, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] NUMBER() { return GetTokens(ExprParser.NUMBER); }
-		public Antlr4.Runtime.Tree.ITerminalNode NUMBER(int i) {
+		public ITerminalNode[] NUMBER() { return GetTokens(ExprParser.NUMBER); }
+		public ITerminalNode NUMBER(int i) {
 			return GetToken(ExprParser.NUMBER, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] TABLE_ALL_COLUMN() { return GetTokens(ExprParser.TABLE_ALL_COLUMN); }
-		public Antlr4.Runtime.Tree.ITerminalNode TABLE_ALL_COLUMN(int i) {
+		public ITerminalNode[] TABLE_ALL_COLUMN() { return GetTokens(ExprParser.TABLE_ALL_COLUMN); }
+		public ITerminalNode TABLE_ALL_COLUMN(int i) {
 			return GetToken(ExprParser.TABLE_ALL_COLUMN, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] TABLE_RANGE_COLUMN() { return GetTokens(ExprParser.TABLE_RANGE_COLUMN); }
-		public Antlr4.Runtime.Tree.ITerminalNode TABLE_RANGE_COLUMN(int i) {
+		public ITerminalNode[] TABLE_RANGE_COLUMN() { return GetTokens(ExprParser.TABLE_RANGE_COLUMN); }
+		public ITerminalNode TABLE_RANGE_COLUMN(int i) {
 			return GetToken(ExprParser.TABLE_RANGE_COLUMN, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] COMMA() { return GetTokens(ExprParser.COMMA); }
-		public Antlr4.Runtime.Tree.ITerminalNode COMMA(int i) {
+		public ITerminalNode[] COMMA() { return GetTokens(ExprParser.COMMA); }
+		public ITerminalNode COMMA(int i) {
 			return GetToken(ExprParser.COMMA, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] AS() { return GetTokens(ExprParser.AS); }
-		public Antlr4.Runtime.Tree.ITerminalNode AS(int i) {
+		public ITerminalNode[] AS() { return GetTokens(ExprParser.AS); }
+		public ITerminalNode AS(int i) {
 			return GetToken(ExprParser.AS, i);
 		}
-		public Antlr4.Runtime.Tree.ITerminalNode[] AT() { return GetTokens(ExprParser.AT); }
-		public Antlr4.Runtime.Tree.ITerminalNode AT(int i) {
+		public ITerminalNode[] AT() { return GetTokens(ExprParser.AT); }
+		public ITerminalNode AT(int i) {
 			return GetToken(ExprParser.AT, i);
 		}
 		protected int _similarSqlExprCode = -1;
@@ -533,9 +533,9 @@ public partial class ExprParser : Parser
 		{
 			switch (_operateType)
 			{
-				case 6:
+				case ExprParser.ADD:
 					return ExecuteAdd(related, operand);
-				case 7:
+				case ExprParser.SUB:
 					return ExecuteSub(related, operand);
 			}
 			return false;
