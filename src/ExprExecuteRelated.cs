@@ -71,9 +71,7 @@ namespace NORTANEX.Antlr4ExprEval
                 _exprOperands = new ExprOperand[exprContextsCount];
                 for(var i = 0; i < exprContextsCount; i++)
                 {
-                    var currentExprContext = _exprTree._exprContexts[i];
-                    var currentExprOperand = new ExprOperand(currentExprContext);
-                    _exprOperands[i] = currentExprOperand;
+                    _exprOperands[i] = new ExprOperand(_exprTree._exprContexts[i]);
                 }
                 _rootOperand = _exprOperands[_exprTree._mainExprContext.ExprCode];
 
@@ -89,8 +87,7 @@ namespace NORTANEX.Antlr4ExprEval
 
                     for(var j = 0; j < lambdaExprVariableNamesCount; j++)
                     {
-                        var currentLambdaExprVariableValue = new LambdaVariableValue();
-                        currentLambdaExprVariableValues[j] = currentLambdaExprVariableValue;
+                        currentLambdaExprVariableValues[j] = new LambdaVariableValue();
                     }
                 }
 
@@ -98,8 +95,7 @@ namespace NORTANEX.Antlr4ExprEval
                 _similarSqlDataTableCollectionConfigs = new SimilarSqlDataTableCollectionContextConfig[similarSqlExprContextsCount];
                 for(var i = 0; i < similarSqlExprContextsCount; i++)
                 {
-                    var currentConfig = new SimilarSqlDataTableCollectionContextConfig();
-                    _similarSqlDataTableCollectionConfigs[i] = currentConfig;
+                    _similarSqlDataTableCollectionConfigs[i] = new SimilarSqlDataTableCollectionContextConfig();
                 }
             }
         }
@@ -168,11 +164,11 @@ namespace NORTANEX.Antlr4ExprEval
                     currentOperand.Reset();
                 }
             }
-            _evalStartTime = System.DateTime.Now;
+            _evalStartTime = DateTime.Now;
             _executeStatus = ExprExecuteStatus.Executing;
             _implement.ExecuteExpr(this, _rootOperand);
             _executeStatus = _rootOperand.ExecuteStatus;
-            _evalStopTime = System.DateTime.Now;
+            _evalStopTime = DateTime.Now;
             return _rootOperand;
         }
 

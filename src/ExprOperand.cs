@@ -134,43 +134,43 @@ namespace NORTANEX.Antlr4ExprEval
                 return false;
             }
 
-            bool rs;
+            bool isEqual;
             switch(leftDataType)
             {
                 case ExprDataType.Number:
                     {
                         var leftNumber = Convert.ToDecimal(left._value);
                         var rightNumber = Convert.ToDecimal(right._value);
-                        rs = (leftNumber == rightNumber);
+                        isEqual = (leftNumber == rightNumber);
                         break;
                     }
                 case ExprDataType.String:
                     {
-                        rs = String.Equals((string)left._value, (string)right._value);
+                        isEqual = String.Equals((string)left._value, (string)right._value);
                         break;
                     }
                 case ExprDataType.DateTime:
                     {
-                        rs = (DateTime)left._value == (DateTime)right._value;
+                        isEqual = (DateTime)left._value == (DateTime)right._value;
                         break;
                     }
                 case ExprDataType.TimeSpan:
                     {
-                        rs = (TimeSpan)left._value == (TimeSpan)right._value;
+                        isEqual = (TimeSpan)left._value == (TimeSpan)right._value;
                         break;
                     }
                 default:
                     {
-                        rs = left._value.Equals(right._value);
+                        isEqual = left._value.Equals(right._value);
                         break;
                     }
             }
-            return rs;
+            return isEqual;
         }
 
         public bool IsTrue()
         {
-            return _executeStatus == ExprExecuteStatus.Success && CalcUtil.IsNumber(_value) == true && Convert.ToDecimal(_value) != Decimal.Zero;
+            return _executeStatus == ExprExecuteStatus.Success && CalcUtil.IsNumber(_value) && Convert.ToDecimal(_value) != Decimal.Zero;
         }
 
         public bool IsExecuteSuccess()

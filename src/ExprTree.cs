@@ -53,46 +53,31 @@ namespace NORTANEX.Antlr4ExprEval
                 }
                 InitAllRuleNodes();
 
-                int i, j, k, n, m;
+                for (int index = 0; index < _declares.Length; index++)
                 {
-                    i = _declares.Length;
-                    for (int index = 0; index < i; index++)
-                    {
-                        _declares[index].DeclareCode = index;
-                    }
+                    _declares[index].DeclareCode = index;
                 }
+                for (int index = 0; index < _exprContexts.Length; index++)
                 {
-                    j = _exprContexts.Length;
-                    for (int index = 0; index < j; index++)
-                    {
-                        _exprContexts[index].ExprCode = index;
-                    }
+                    _exprContexts[index].ExprCode = index;
                 }
+                for (int index = 0; index < _lambdaExprContexts.Length; index++)
                 {
-                    k = _lambdaExprContexts.Length;
-                    for (int index = 0; index < k; index++)
-                    {
-                        _lambdaExprContexts[index].LambdaExprCode = index;
-                    }
+                    _lambdaExprContexts[index].LambdaExprCode = index;
+                }
+                for (int index = 0; index < _similarSqlExprContexts.Length; index++)
+                {
+                    _similarSqlExprContexts[index].SimilarSqlExprCode = index;
                 }
 
-                {
-                    n = _similarSqlExprContexts.Length;
-                    for (int index = 0; index < n; index++)
-                    {
-                        _similarSqlExprContexts[index].SimilarSqlExprCode = index;
-                    }
-                }
-
-                m = _allRuleNodes.Length;
-                for (int index = 0; index < m; index++)
+                for (int index = 0; index < _allRuleNodes.Length; index++)
                 {
                     IRuleNodeContext ruleNode = _allRuleNodes[index];
                     ruleNode.ContextCode = index;
                     ruleNode.InitializationProcessing(this);
                 }
 
-                for (int index = 0; index < m; index++)
+                for (int index = 0; index < _allRuleNodes.Length; index++)
                 {
                     _allRuleNodes[index].PostProcessing(this);
                 }
