@@ -23,35 +23,35 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions
                     operand.SetException(new Exception(), related);
                     return false;
                 }
-                ExprOperand xValue1 = related.GetExprOperand(funcParameters[0]);
-                related._implement.ExecuteExpr(related, xValue1);
-                if (xValue1.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand startOperand = related.GetExprOperand(funcParameters[0]);
+                related._implement.ExecuteExpr(related, startOperand);
+                if (startOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (!CalcUtil.IsNumber(xValue1.Value))
+                if (!CalcUtil.IsNumber(startOperand.Value))
                 {
                     operand.SetException(new Exception(), related);
                     return false;
                 }
-                int start = Convert.ToInt32(xValue1.Value);
+                int start = Convert.ToInt32(startOperand.Value);
                 if (start < 0)
                 {
                     operand.SetException(new Exception(), related);
                     return false;
                 }
-                ExprOperand xValue2 = related.GetExprOperand(funcParameters[1]);
-                related._implement.ExecuteExpr(related, xValue2);
-                if (xValue2.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand endOperand = related.GetExprOperand(funcParameters[1]);
+                related._implement.ExecuteExpr(related, endOperand);
+                if (endOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (!CalcUtil.IsNumber(xValue2.Value))
+                if (!CalcUtil.IsNumber(endOperand.Value))
                 {
                     operand.SetException(new Exception(), related);
                     return false;
                 }
-                int end = Convert.ToInt32(xValue2.Value);
+                int end = Convert.ToInt32(endOperand.Value);
                 if (end < start)
                 {
                     operand.SetException(new Exception(), related);

@@ -39,21 +39,21 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.Common
                     return false;
                 }
 
-                ExprOperand operand1 = related.GetExprOperand(funcParameters[0]);
-                related._implement.ExecuteExpr(related, operand1);
-                if(operand1.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand indexOperand = related.GetExprOperand(funcParameters[0]);
+                related._implement.ExecuteExpr(related, indexOperand);
+                if(indexOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
 
-                if(!CalcUtil.IsNumber(operand1.Value))
+                if(!CalcUtil.IsNumber(indexOperand.Value))
                 {
                     operand.SetException(new Exception(), related);
                     return false;
                 }
 
-                int tempCount = Convert.ToInt32(operand1.Value);
-                if(tempCount < 0)
+                int index = Convert.ToInt32(indexOperand.Value);
+                if(index < 0)
                 {
                     operand.SetException(new Exception(), related);
                     return false;
@@ -61,13 +61,13 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.Common
 
                 if(instanceEnumerable is IList)
                 {
-                    object result = ((IList)instanceEnumerable)[tempCount];
+                    object result = ((IList)instanceEnumerable)[index];
                     operand.SetValue(result);
                     return true;
                 }
                 else if(instanceEnumerable is DataRowCollection)
                 {
-                    object result = ((DataRowCollection)instanceEnumerable)[tempCount];
+                    object result = ((DataRowCollection)instanceEnumerable)[index];
                     operand.SetValue(result);
                     return true;
                 }
@@ -75,12 +75,12 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.Common
                 {
                     foreach(object d in instanceEnumerable)
                     {
-                        if(tempCount == 0)
+                        if(index == 0)
                         {
                             operand.SetValue(d);
                             return true;
                         }
-                        tempCount--;
+                        index--;
                     }
                 }
 

@@ -23,19 +23,19 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.DataTableFunctions
                     List<string> outParameters = new List<string>();
                     foreach(ExprParser.ExprContext exprContext in funcParameters)
                     {
-                        ExprOperand operand2 = related.GetExprOperand(exprContext);
-                        related._implement.ExecuteExpr(related, operand2);
-                        if (operand2.ExecuteStatus != ExprExecuteStatus.Success)
+                        ExprOperand parameterOperand = related.GetExprOperand(exprContext);
+                        related._implement.ExecuteExpr(related, parameterOperand);
+                        if (parameterOperand.ExecuteStatus != ExprExecuteStatus.Success)
                         {
                             return false;
                         }
-                        string outValue = operand2.Value as string;
-                        outParameters.Add(outValue);
+                        string parameter = parameterOperand.Value as string;
+                        outParameters.Add(parameter);
                     }
                     
-                    var outValue2 = dataTable.Compute(outParameters[0], outParameters.Count > 1 ? outParameters[1] : null);
+                    var computedValue = dataTable.Compute(outParameters[0], outParameters.Count > 1 ? outParameters[1] : null);
 
-                    operand.SetValue(outValue2);
+                    operand.SetValue(computedValue);
                     return true;
                 }
                 else

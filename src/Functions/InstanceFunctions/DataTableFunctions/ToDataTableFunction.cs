@@ -81,33 +81,33 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.DataTableFunctions
                 return true;
             }
 
-            ExprOperand operand1 = related.GetExprOperand(funcParameters[0]);
-            related._implement.ExecuteExpr(related, operand1);
-            if (operand1.ExecuteStatus != ExprExecuteStatus.Success)
+            ExprOperand filterOperand = related.GetExprOperand(funcParameters[0]);
+            related._implement.ExecuteExpr(related, filterOperand);
+            if (filterOperand.ExecuteStatus != ExprExecuteStatus.Success)
             {
                 return false;
             }
-            if (!(operand1.Value is string) && operand1.Value != null)
+            if (!(filterOperand.Value is string) && filterOperand.Value != null)
             {
                 operand.SetException(new Exception(), related);
                 return false;
             }
-            string filterExpression = operand1.Value as string;
+            string filterExpression = filterOperand.Value as string;
             string sort = null;
             if (parameterCount > 1)
             {
-                ExprOperand operand2 = related.GetExprOperand(funcParameters[1]);
-                related._implement.ExecuteExpr(related, operand2);
-                if (operand2.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand sortOperand = related.GetExprOperand(funcParameters[1]);
+                related._implement.ExecuteExpr(related, sortOperand);
+                if (sortOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (!(operand2.Value is string) && operand2.Value != null)
+                if (!(sortOperand.Value is string) && sortOperand.Value != null)
                 {
                     operand.SetException(new Exception(), related);
                     return false;
                 }
-                sort = operand2.Value as string;
+                sort = sortOperand.Value as string;
             }
 
             DataRow[] drArr = DataTableUtil.Filter(instance, filterExpression, sort);
@@ -182,15 +182,15 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.DataTableFunctions
             string columnName = DEFAULT_COLUMN_NAME;
             if (funcParameters.Length != 0)
             {
-                ExprOperand operand1 = related.GetExprOperand(funcParameters[0]);
-                related._implement.ExecuteExpr(related, operand1);
-                if (operand1.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand columnNameOperand = related.GetExprOperand(funcParameters[0]);
+                related._implement.ExecuteExpr(related, columnNameOperand);
+                if (columnNameOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (operand1.Value is string)
+                if (columnNameOperand.Value is string)
                 {
-                    columnName = operand1.Value as string;
+                    columnName = columnNameOperand.Value as string;
                 }
                 else
                 {
@@ -225,15 +225,15 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.DataTableFunctions
             string columnName = DEFAULT_COLUMN_NAME;
             if (funcParameters.Length != 0)
             {
-                ExprOperand operand1 = related.GetExprOperand(funcParameters[0]);
-                related._implement.ExecuteExpr(related, operand1);
-                if (operand1.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand columnNameOperand = related.GetExprOperand(funcParameters[0]);
+                related._implement.ExecuteExpr(related, columnNameOperand);
+                if (columnNameOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (operand1.Value is string)
+                if (columnNameOperand.Value is string)
                 {
-                    columnName = operand1.Value as string;
+                    columnName = columnNameOperand.Value as string;
                 }
                 else
                 {

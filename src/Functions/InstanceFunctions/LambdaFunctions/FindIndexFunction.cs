@@ -95,35 +95,35 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var paraOperand1 = related.GetExprOperand(funcParameters[0]);
-                    related._implement.ExecuteExpr(related, paraOperand1);
-                    if (paraOperand1.ExecuteStatus != ExprExecuteStatus.Success)
+                    var startIndexOperand = related.GetExprOperand(funcParameters[0]);
+                    related._implement.ExecuteExpr(related, startIndexOperand);
+                    if (startIndexOperand.ExecuteStatus != ExprExecuteStatus.Success)
                     {
                         return false;
                     }
-                    if (!CalcUtil.IsNumber(paraOperand1.Value))
+                    if (!CalcUtil.IsNumber(startIndexOperand.Value))
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var startIndex = Convert.ToInt32(paraOperand1.Value);
+                    var startIndex = Convert.ToInt32(startIndexOperand.Value);
                     if (startIndex < 0)
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var paraOperand2 = related.GetExprOperand(funcParameters[1]);
-                    related._implement.ExecuteExpr(related, paraOperand2);
-                    if (paraOperand2.ExecuteStatus != ExprExecuteStatus.Success)
+                    var countOperand = related.GetExprOperand(funcParameters[1]);
+                    related._implement.ExecuteExpr(related, countOperand);
+                    if (countOperand.ExecuteStatus != ExprExecuteStatus.Success)
                     {
                         return false;
                     }
-                    if (!CalcUtil.IsNumber(paraOperand2.Value))
+                    if (!CalcUtil.IsNumber(countOperand.Value))
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var count = Convert.ToInt32(paraOperand2.Value);
+                    var count = Convert.ToInt32(countOperand.Value);
                     if (count < 0)
                     {
                         operand.SetException(new Exception(), related);

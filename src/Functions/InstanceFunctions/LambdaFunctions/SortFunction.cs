@@ -21,8 +21,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
             try
             {
                 int parameterCount = funcParameters.Length;
-                int topCount = 0; //从第一个元素开始排序
-                int botCount = 0; //到第一个元素结束排序
+                int sortIndex = 0; //从第一个元素开始排序
+                int sortCount = 0; //到第一个元素结束排序
                 ILambdaExprContext lambdaExprContext = null;
                 if(parameterCount == 1)
                 {
@@ -58,8 +58,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                         }
                         paraInts[i] = Convert.ToInt32(oper.Value);
                     }
-                    topCount = paraInts[0];
-                    botCount = paraInts[1];
+                    sortIndex = paraInts[0];
+                    sortCount = paraInts[1];
                 }
                 else
                 {
@@ -98,7 +98,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                 }
                 else if(parameterCount == 3)
                 {
-                    outList.Sort(topCount, botCount, new FunctorComparer<object>((a, b) => {
+                    outList.Sort(sortIndex, sortCount, new FunctorComparer<object>((a, b) => {
                         lambdaExprContext.SetVariableValue(related, 0, a);
                         lambdaExprContext.SetVariableValue(related, 1, b);
                         return ExecuteLambdaExprContext(lambdaExprContext, related);
@@ -110,12 +110,12 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     Type genericArgumentType = CalcUtil.FindEnumerableGenericArgumentType(instance.Value.GetType());
                     if(genericArgumentType != null)
                     {
-                        IList outList2 = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(new Type[] { genericArgumentType }));
-                        foreach(object d2 in outList)
+                        IList typedList = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(new Type[] { genericArgumentType }));
+                        foreach(object item in outList)
                         {
-                            outList2.Add(d2);
+                            typedList.Add(item);
                         }
-                        operand.SetValue(outList2);
+                        operand.SetValue(typedList);
                         return true;
                     }
                     else

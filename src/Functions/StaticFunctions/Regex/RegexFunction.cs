@@ -24,13 +24,13 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.Regex
                     operand.SetException(new Exception(), related);
                     return false;
                 }
-                ExprOperand xValue1 = related.GetExprOperand(funcParameters[0]);
-                related._implement.ExecuteExpr(related, xValue1);
-                if (xValue1.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand patternOperand = related.GetExprOperand(funcParameters[0]);
+                related._implement.ExecuteExpr(related, patternOperand);
+                if (patternOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                string pattern = xValue1.Value as string;
+                string pattern = patternOperand.Value as string;
                 if (pattern == null)
                 {
                     operand.SetException(new Exception(), related);
@@ -42,16 +42,16 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.Regex
                     operand.SetValue(xRegex);
                     return true;
                 }
-                ExprOperand xValue2 = related.GetExprOperand(funcParameters[1]);
-                related._implement.ExecuteExpr(related, xValue2);
-                if (xValue2.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand optionsOperand = related.GetExprOperand(funcParameters[1]);
+                related._implement.ExecuteExpr(related, optionsOperand);
+                if (optionsOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (xValue2.Value is string)
+                if (optionsOperand.Value is string)
                 {
                     RegexOptions innerOptions;
-                    if (Enum.TryParse<RegexOptions>((string)xValue2.Value, out innerOptions))
+                    if (Enum.TryParse<RegexOptions>((string)optionsOperand.Value, out innerOptions))
                     {
                         System.Text.RegularExpressions.Regex xRegex = new System.Text.RegularExpressions.Regex(pattern,
                                                                                                                innerOptions);
@@ -64,16 +64,16 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.Regex
                         return false;
                     }
                 }
-                else if (CalcUtil.IsNumber(xValue2.Value))
+                else if (CalcUtil.IsNumber(optionsOperand.Value))
                 {
-                    RegexOptions innerOptions = (RegexOptions)Convert.ToInt32(xValue2.Value);
+                    RegexOptions innerOptions = (RegexOptions)Convert.ToInt32(optionsOperand.Value);
                     var xRegex = new System.Text.RegularExpressions.Regex(pattern, innerOptions);
                     operand.SetValue(xRegex);
                     return true;
                 }
-                else if (xValue2.Value is RegexOptions)
+                else if (optionsOperand.Value is RegexOptions)
                 {
-                    RegexOptions innerOptions = (RegexOptions)xValue2.Value;
+                    RegexOptions innerOptions = (RegexOptions)optionsOperand.Value;
                     var xRegex = new System.Text.RegularExpressions.Regex(pattern, innerOptions);
                     operand.SetValue(xRegex);
                     return true;
