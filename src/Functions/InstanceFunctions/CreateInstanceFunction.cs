@@ -42,10 +42,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions
 					var args = new object[funcParameterCount];
 					for (int i = 0; i < funcParameterCount; i++)
 					{
-						ExprOperand copyOperand = related.GetExprOperand(funcParameters[i]);
-						related._implement.ExecuteExpr(related, copyOperand);
-						if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
-						args[i] = copyOperand.Value;
+						ExprOperand argOperand = related.GetExprOperand(funcParameters[i]);
+						related._implement.ExecuteExpr(related, argOperand);
+						if (argOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+						args[i] = argOperand.Value;
 					}
 					object value = Activator.CreateInstance(type, args);
 					operand.SetValue(value);

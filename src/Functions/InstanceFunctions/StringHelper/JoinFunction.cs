@@ -50,10 +50,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 			string seperator = string.Empty;
 			if(funcParameterCount == 1)
 			{
-				ExprOperand copyOperand = related.GetExprOperand(funcParameters[0]);
-				related._implement.ExecuteExpr(related, copyOperand);
-				if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
-				seperator = copyOperand.Value as string;
+				ExprOperand seperatorOperand = related.GetExprOperand(funcParameters[0]);
+				related._implement.ExecuteExpr(related, seperatorOperand);
+				if (seperatorOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+				seperator = seperatorOperand.Value as string;
 				if(seperator == null)
 				{
 					operand.SetException(new Exception(), related);
@@ -75,10 +75,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 			string[] args = new string[funcParameterCount];
 			for(int i = 0; i < funcParameterCount; i++)
 			{
-				ExprOperand copyOperand = related.GetExprOperand(funcParameters[i]);
-				related._implement.ExecuteExpr(related, copyOperand);
-				if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
-				string arg = copyOperand.Value as string;
+				ExprOperand argOperand = related.GetExprOperand(funcParameters[i]);
+				related._implement.ExecuteExpr(related, argOperand);
+				if (argOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+				string arg = argOperand.Value as string;
 				if(arg == null)
 				{
 					operand.SetException(new Exception(), related);
@@ -87,8 +87,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				args[i] = arg;
 			}
 			string rowFormat = args[0];
-			string columnSeperator = string.Join(funcParameterCount > 1 ? args[1] : string.Empty, CastStringList(instance, rowFormat));
-			operand.SetValue(columnSeperator);
+			string result = string.Join(funcParameterCount > 1 ? args[1] : string.Empty, CastStringList(instance, rowFormat));
+			operand.SetValue(result);
 			return true;
 		}
 		private IEnumerable<string> CastStringList(IEnumerable enumerable)
@@ -99,7 +99,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 		{
 			foreach(DataRow dr in dataTable.Rows)
 			{
-				string test = CompiledRegex.REPLACE_COLUMN_DATA_REGEX.Replace(rowFormat, t =>
+				string rowText = CompiledRegex.REPLACE_COLUMN_DATA_REGEX.Replace(rowFormat, t =>
 				{
 					string replaceValue = t.Value;
 					replaceValue = replaceValue.Substring(1, replaceValue.Length - 2);
@@ -110,7 +110,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 					}
 					return dr[replaceValue].ToString();
 				});
-				yield return test;
+				yield return rowText;
 			}
 		}
 		#endregion

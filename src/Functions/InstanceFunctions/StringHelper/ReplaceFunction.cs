@@ -47,10 +47,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 					operand.SetException(new InstanceFunctionNumberOfParametersException(funcName, funcParameters.Length), related);
 					return false;
 				}
-				ExprOperand copyOperand = related.GetExprOperand(funcParameters[0]);
-				related._implement.ExecuteExpr(related, copyOperand);
-				if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
-				string input = copyOperand.Value as string;
+				ExprOperand inputOperand = related.GetExprOperand(funcParameters[0]);
+				related._implement.ExecuteExpr(related, inputOperand);
+				if (inputOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+				string input = inputOperand.Value as string;
 				if(input == null)
 				{
 					operand.SetException(new Exception(), related);
@@ -154,10 +154,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				{
 					lambdaExprContext.SetVariableValue(related, 0, t);
 					lambdaExprContext.ResetExprExecuteStatus(related);
-					ExprOperand copyOperand = lambdaExprContext.GetExprOperand(related);
-					related._implement.ExecuteExpr(related, copyOperand);
-					if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) throw new Exception();
-					string replacement = copyOperand.Value as string;
+					ExprOperand replacementOperand = lambdaExprContext.GetExprOperand(related);
+					related._implement.ExecuteExpr(related, replacementOperand);
+					if (replacementOperand.ExecuteStatus != ExprExecuteStatus.Success) throw new Exception();
+					string replacement = replacementOperand.Value as string;
 					if (replacement == null) throw new Exception();
 					return replacement;
 				});
@@ -192,10 +192,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				{
 					lambdaExprContext.SetVariableValue(related, 0, t);
 					lambdaExprContext.ResetExprExecuteStatus(related);
-					ExprOperand copyOperand = lambdaExprContext.GetExprOperand(related);
-					related._implement.ExecuteExpr(related, copyOperand);
-					if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) throw new Exception();
-					string replacement = copyOperand.Value as string;
+					ExprOperand replacementOperand = lambdaExprContext.GetExprOperand(related);
+					related._implement.ExecuteExpr(related, replacementOperand);
+					if (replacementOperand.ExecuteStatus != ExprExecuteStatus.Success) throw new Exception();
+					string replacement = replacementOperand.Value as string;
 					if (replacement == null) throw new Exception();
 					return replacement;
 				}, count);
@@ -230,10 +230,10 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				{
 					lambdaExprContext.SetVariableValue(related, 0, t);
 					lambdaExprContext.ResetExprExecuteStatus(related);
-					ExprOperand copyOperand = lambdaExprContext.GetExprOperand(related);
-					related._implement.ExecuteExpr(related, copyOperand);
-					if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) throw new Exception();
-					string replacement = copyOperand.Value as string;
+					ExprOperand replacementOperand = lambdaExprContext.GetExprOperand(related);
+					related._implement.ExecuteExpr(related, replacementOperand);
+					if (replacementOperand.ExecuteStatus != ExprExecuteStatus.Success) throw new Exception();
+					string replacement = replacementOperand.Value as string;
 					if (replacement == null) throw new Exception();
 					return replacement;
 				}, count, startat);
@@ -272,15 +272,15 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				string[] args = new string[2];
 				for(int i = 0; i < 2; i++)
 				{
-					ExprOperand copyOperand = related.GetExprOperand(funcParameters[i]);
-					related._implement.ExecuteExpr(related, copyOperand);
-					if (copyOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
-					if(!(copyOperand.Value is string))
+					ExprOperand argOperand = related.GetExprOperand(funcParameters[i]);
+					related._implement.ExecuteExpr(related, argOperand);
+					if (argOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+					if(!(argOperand.Value is string))
 					{
 						operand.SetException(new Exception(), related);
 						return false;
 					}
-					args[i] = (string)copyOperand.Value;
+					args[i] = (string)argOperand.Value;
 				}
 				string result = instance.Replace(args[0], args[1]);
 				operand.SetValue(result);
