@@ -695,13 +695,13 @@ namespace NORTANEX.Antlr4ExprEval.Xml
             }
 
             // 新建RefNode节点
-            XmlNode RefNode = CreateXmlNode(this._context._refCacheRootNode, "RefNode");
-            XmlAttribute id = CreateXmlAttribute(RefNode, "Id");
+            XmlNode refNode = CreateXmlNode(this._context._refCacheRootNode, "RefNode");
+            XmlAttribute id = CreateXmlAttribute(refNode, "Id");
             id.Value = ObjectSerializerConvert.ToString(key);
 
             // 序列化引用对象
-            IObjectSerializer serializer = this._context._factory._typeDist[value.GetType()];
-            XmlNode node = CreateXmlNode(RefNode, serializer.GetObjectName());
+            IObjectSerializer serializer = this._context._factory._typeDict[value.GetType()];
+            XmlNode node = CreateXmlNode(refNode, serializer.GetObjectName());
             serializer.Save(node, value);
 
             // 加入缓存
@@ -737,7 +737,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
             }
             else
             {
-                IObjectSerializer serializer = this._context._factory._typeDist[value.GetType()];
+                IObjectSerializer serializer = this._context._factory._typeDict[value.GetType()];
                 XmlNode node = CreateXmlNode(parentNode, serializer.GetObjectName());
                 serializer.Save(node, value);
                 return node;
@@ -757,9 +757,8 @@ namespace NORTANEX.Antlr4ExprEval.Xml
             }
             else
             {
-                IObjectSerializer serializer = this._context._factory._nameDist[node.Name];
-                object value = serializer.Load(node);
-                return value;
+                IObjectSerializer serializer = this._context._factory._nameDict[node.Name];
+                return serializer.Load(node);
             }
         }
 
@@ -850,8 +849,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>XmlNode对象</returns>
         protected virtual XmlNode GetXmlNode(XmlNode parentNode, string name)
         {
-            XmlNode node = parentNode[name];
-            return node;
+            return parentNode[name];
         }
 
         /// <summary>
@@ -862,8 +860,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>XmlAttribute对象</returns>
         protected virtual XmlAttribute GetXmlAttribute(XmlNode node, string name)
         {
-            XmlAttribute attr = node.Attributes[name];
-            return attr;
+            return node.Attributes[name];
         }
 
         /// <summary>
@@ -873,8 +870,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>XmlNode对象</returns>
         protected virtual XmlNode CreateXmlNode(string name)
         {
-            XmlNode node = this.GetSerializerContext().Document.CreateElement(name);
-            return node;
+            return this.GetSerializerContext().Document.CreateElement(name);
         }
 
         /// <summary>
@@ -885,9 +881,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>XmlNode对象</returns>
         protected virtual XmlNode CreateXmlNode(XmlNode parentNode, string name)
         {
-            XmlNode node = CreateXmlNode(name);
-            node = parentNode.AppendChild(node);
-            return node;
+            return parentNode.AppendChild(CreateXmlNode(name));
         }
 
         /// <summary>
@@ -913,8 +907,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>XmlAttribute对象</returns>
         protected virtual XmlAttribute CreateXmlAttribute(string name)
         {
-            XmlAttribute attr = this.GetSerializerContext().Document.CreateAttribute(name);
-            return attr;
+            return this.GetSerializerContext().Document.CreateAttribute(name);
         }
 
         /// <summary>
@@ -925,9 +918,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>XmlAttribute对象</returns>
         protected virtual XmlAttribute CreateXmlAttribute(XmlNode node, string name)
         {
-            XmlAttribute attr = CreateXmlAttribute(name);
-            attr = node.Attributes.Append(attr);
-            return attr;
+            return node.Attributes.Append(CreateXmlAttribute(name));
         }
 
         #endregion

@@ -102,7 +102,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>对象序列化器</returns>
         public IObjectSerializer GetSerializer(Type type)
         {
-            return this._factory._typeDist[type];
+            return this._factory._typeDict[type];
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <returns>对象序列化器</returns>
         public IObjectSerializer GetSerializer(string name)
         {
-            return this._factory._nameDist[name];
+            return this._factory._nameDict[name];
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         public void Reset()
         {
             // 设置所有序列化器的环境
-            foreach (KeyValuePair<string, IObjectSerializer> keyPair in _factory._nameDist)
+            foreach (KeyValuePair<string, IObjectSerializer> keyPair in _factory._nameDict)
             {
                 keyPair.Value.SetSerializerContext(this);
             }

@@ -28,12 +28,12 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <summary>
         /// 按对象类型索引的序列化器
         /// </summary>
-        internal Dictionary<Type, IObjectSerializer> _typeDist = new Dictionary<Type, IObjectSerializer>();
+        internal Dictionary<Type, IObjectSerializer> _typeDict = new Dictionary<Type, IObjectSerializer>();
 
         /// <summary>
         /// 按对象名称索引的序列化器
         /// </summary>
-        internal Dictionary<string, IObjectSerializer> _nameDist = new Dictionary<string, IObjectSerializer>();
+        internal Dictionary<string, IObjectSerializer> _nameDict = new Dictionary<string, IObjectSerializer>();
 
         /// <summary>
         /// 注册序列化器
@@ -41,8 +41,8 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// <param name="serializer">对象序列化器</param>
         public virtual void Register(IObjectSerializer serializer)
         {
-            this._typeDist[serializer.GetObjectType()] = serializer;
-            this._nameDist[serializer.GetObjectName()] = serializer;
+            this._typeDict[serializer.GetObjectType()] = serializer;
+            this._nameDict[serializer.GetObjectName()] = serializer;
         }
     }
 }

@@ -52,7 +52,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
             if (refNode != null && refNode.FirstChild != null)
             {
                 XmlNode node = refNode.FirstChild;
-                e.Object = this._context._factory._nameDist[node.Name].Load(node);
+                e.Object = this._context._factory._nameDict[node.Name].Load(node);
                 e.Success = true;
             }
             else if (this.GetObjectEvent != null)
