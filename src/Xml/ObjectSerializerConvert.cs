@@ -38,8 +38,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         {
             byte[] bytes = ObjectSerializerConvert.ToByteArray(text);
             MemoryStream stream = new MemoryStream(bytes, 0, bytes.Length);
-            Image value = Image.FromStream(stream);
-            return value;
+            return Image.FromStream(stream);
         }
 
         /// <summary>
@@ -523,7 +522,7 @@ namespace NORTANEX.Antlr4ExprEval.Xml
         /// </summary>
         /// <param name="text">待转化的字符串</param>
         /// <returns>DateTime</returns>
-        public static System.DateTime ToDateTime(string text)
+        public static DateTime ToDateTime(string text)
         {
             return DateTime.ParseExact(text, "yyyy/MM/dd-HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture);
         }
