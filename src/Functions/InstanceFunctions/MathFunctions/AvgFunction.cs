@@ -14,8 +14,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.MathFunctions
 
         protected internal override bool CalcValue(List<decimal> values, ExprOperand operand)
         {
-            var v = values.Average();
-            operand.SetValue(v);
+            var result = values.Average();
+            operand.SetValue(result);
             return true;
         }
     }

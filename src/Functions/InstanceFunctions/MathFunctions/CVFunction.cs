@@ -19,12 +19,11 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.MathFunctions
             var aveValue = values.Average();
             if (aveValue != 0)
             {
-                var v = CalcUtil.StdDev(values, values.Count, aveValue) / aveValue;
-                operand.SetValue(v);
+                var result = CalcUtil.StdDev(values, values.Count, aveValue) / aveValue;
+                operand.SetValue(result);
                 return true;
             }
-            decimal zero = 0;
-            operand.SetValue(zero);
+            operand.SetValue(decimal.Zero);
             return true;
         }
     }

@@ -14,8 +14,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.MathFunctions
 
         protected internal override bool CalcValue(List<decimal> values, ExprOperand operand)
         {
-            var v = values.Min();
-            operand.SetValue(v);
+            var result = values.Min();
+            operand.SetValue(result);
             return true;
         }
     }

@@ -17,8 +17,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.MathFunctions
         protected internal override bool CalcValue(List<decimal> values, ExprOperand operand)
         {
             var aveValue = values.Average();
-            var v = CalcUtil.StdDev(values, values.Count, aveValue);
-            operand.SetValue(v);
+            var result = CalcUtil.StdDev(values, values.Count, aveValue);
+            operand.SetValue(result);
             return true;
         }
     }

@@ -22,8 +22,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.Other
         {
              try
             {
-                var v = CalcUtil.NumberToChinese(Convert.ToInt64(instance.Value));
-                operand.SetValue(v);
+                var result = CalcUtil.NumberToChinese(Convert.ToInt64(instance.Value));
+                operand.SetValue(result);
                 return true;
             }
             catch (Exception ex)

@@ -21,36 +21,36 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
         {
             try
             {
-                var numberOfParametrs = funcParameters.Length;
-                if (numberOfParametrs == 0)
+                var parameterCount = funcParameters.Length;
+                if (parameterCount == 0)
                 {
                     operand.SetValue(instance.Value != null ? instance.Value.ToString() : string.Empty);
                     return true;
                 }
-                if (numberOfParametrs == 1)
+                if (parameterCount == 1)
                 {
-                    var childOperand = related.GetExprOperand(funcParameters[0]);
-                    related._implement.ExecuteExpr(related, childOperand);
-                    if (childOperand.ExecuteStatus != ExprExecuteStatus.Success)
+                    var formatOperand = related.GetExprOperand(funcParameters[0]);
+                    related._implement.ExecuteExpr(related, formatOperand);
+                    if (formatOperand.ExecuteStatus != ExprExecuteStatus.Success)
                     {
                         return false;
                     }
-                    var memberStr = childOperand.Value as string;
-                    if (memberStr == null)
+                    var format = formatOperand.Value as string;
+                    if (format == null)
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
                     if (instance.Value is int || instance.Value is double || instance.Value is long || instance.Value is short || instance.Value is float || instance.Value is byte || instance.Value is decimal || instance.Value is ulong || instance.Value is ushort || instance.Value is sbyte || instance.Value is uint)
                     {
-                        var v = Convert.ToDecimal(instance.Value).ToString(memberStr);
-                        operand.SetValue(v);
+                        var text = Convert.ToDecimal(instance.Value).ToString(format);
+                        operand.SetValue(text);
                         return true;
                     }
                     if (instance.Value is DateTime)
                     {
-                        var v = ((DateTime)instance.Value).ToString(memberStr);
-                        operand.SetValue(v);
+                        var text = ((DateTime)instance.Value).ToString(format);
+                        operand.SetValue(text);
                         return true;
                     }
 
