@@ -40,12 +40,12 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                         new InstanceTypeException(funcName, instance.Value != null ? instance.Value.GetType() : null), related);
                     return false;
                 }
-                var numberOfParametrs = funcParameters.Length;
-                if (numberOfParametrs == 0)
+                var parameterCount = funcParameters.Length;
+                if (parameterCount == 0)
                 {
                     return Execute(funcName, enumerableInstance, related, operand);
                 }
-                if (numberOfParametrs == 1)
+                if (parameterCount == 1)
                 {
                     if (!(funcParameters[0] is ILambdaExprContext))
                     {

@@ -25,8 +25,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.MathFunctions
         {
             try
             {
-                var numberOfParametrs = funcParameters.Length;
-                if (numberOfParametrs == 0)
+                var parameterCount = funcParameters.Length;
+                if (parameterCount == 0)
                 {
                     var enumerableInstance = instance.Value as IEnumerable;
                     if (enumerableInstance == null)
@@ -44,7 +44,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.MathFunctions
                     }
                     return CalcValue(values, operand);
                 }
-                if (numberOfParametrs == 1)
+                if (parameterCount == 1)
                 {
                     var lambdaExprContext = funcParameters[0] as ILambdaExprContext;
                     if (lambdaExprContext == null)
