@@ -34,15 +34,15 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     return false;
                 }
 
-                var paraNum = funcParameters.Length;
-                if (paraNum == 1)
+                var parameterCount = funcParameters.Length;
+                if (parameterCount == 1)
                 {
-                    if (!(funcParameters[0] is Interfaces.ILambdaExprContext))
+                    if (!(funcParameters[0] is ILambdaExprContext))
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[0];
+                    var lambdaExprContext = (ILambdaExprContext)funcParameters[0];
                     if (lambdaExprContext.LambdaExprVariableCount != 1 && lambdaExprContext.LambdaExprVariableCount != 2)
                     {
                         operand.SetException(new Exception(), related);
@@ -50,14 +50,14 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     }
                     return Execute(funcName, instanceValue, related, operand, lambdaExprContext);
                 }
-                if (paraNum == 2)
+                if (parameterCount == 2)
                 {
-                    if (!(funcParameters[1] is Interfaces.ILambdaExprContext))
+                    if (!(funcParameters[1] is ILambdaExprContext))
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[1];
+                    var lambdaExprContext = (ILambdaExprContext)funcParameters[1];
                     if (lambdaExprContext.LambdaExprVariableCount != 1 && lambdaExprContext.LambdaExprVariableCount != 2)
                     {
                         operand.SetException(new Exception(), related);
@@ -82,14 +82,14 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     }
                     return Execute(funcName, instanceValue, related, operand, startIndex, lambdaExprContext);
                 }
-                if (paraNum == 3)
+                if (parameterCount == 3)
                 {
-                    if (!(funcParameters[2] is Interfaces.ILambdaExprContext))
+                    if (!(funcParameters[2] is ILambdaExprContext))
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[2];
+                    var lambdaExprContext = (ILambdaExprContext)funcParameters[2];
                     if (lambdaExprContext.LambdaExprVariableCount != 1 && lambdaExprContext.LambdaExprVariableCount != 2)
                     {
                         operand.SetException(new Exception(), related);
@@ -141,7 +141,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
             }
         }
 
-        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, Interfaces.ILambdaExprContext lambdaExprContext)
+        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, ILambdaExprContext lambdaExprContext)
         {
             try
             {
@@ -184,7 +184,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
             }
         }
 
-        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, int startIndex, Interfaces.ILambdaExprContext lambdaExprContext)
+        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, int startIndex, ILambdaExprContext lambdaExprContext)
         {
             try
             {
@@ -332,7 +332,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
         }
 
         private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, int startIndex, int count,
-                                                   Interfaces.ILambdaExprContext lambdaExprContext)
+                                                   ILambdaExprContext lambdaExprContext)
         {
             try
             {
@@ -527,7 +527,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
             }
         }
 
-        protected bool ExecuteLambdaExprContext(Interfaces.ILambdaExprContext lambdaExprContext, ExprExecuteRelated related)
+        protected bool ExecuteLambdaExprContext(ILambdaExprContext lambdaExprContext, ExprExecuteRelated related)
         {
             lambdaExprContext.ResetExprExecuteStatus(related);
             var operand = lambdaExprContext.GetExprOperand(related);

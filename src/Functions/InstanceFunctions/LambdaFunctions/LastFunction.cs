@@ -35,19 +35,19 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     return false;
                 }
 
-                var paraNum = funcParameters.Length;
-                if (paraNum == 0)
+                var parameterCount = funcParameters.Length;
+                if (parameterCount == 0)
                 {
                     return Execute(funcName, instanceValue, related, operand);
                 }
-                if (paraNum == 1)
+                if (parameterCount == 1)
                 {
-                    if (!(funcParameters[0] is Interfaces.ILambdaExprContext))
+                    if (!(funcParameters[0] is ILambdaExprContext))
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    var lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[0];
+                    var lambdaExprContext = (ILambdaExprContext)funcParameters[0];
                     if (lambdaExprContext.LambdaExprVariableCount != 1 && lambdaExprContext.LambdaExprVariableCount != 2)
                     {
                         operand.SetException(new Exception(), related);
@@ -116,7 +116,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
             }
         }
 
-        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, Interfaces.ILambdaExprContext lambdaExprContext)
+        private bool Execute(string funcName, IEnumerable instance, ExprExecuteRelated related, ExprOperand operand, ILambdaExprContext lambdaExprContext)
         {
             try
             {
@@ -158,7 +158,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
             }
         }
 
-        protected bool ExecuteLambdaExprContext(Interfaces.ILambdaExprContext lambdaExprContext, ExprExecuteRelated related)
+        protected bool ExecuteLambdaExprContext(ILambdaExprContext lambdaExprContext, ExprExecuteRelated related)
         {
             lambdaExprContext.ResetExprExecuteStatus(related);
             var operand = lambdaExprContext.GetExprOperand(related);

@@ -56,9 +56,9 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 					operand.SetException(new Exception(), related);
 					return false;
 				}
-				if (funcParameters[1] is Interfaces.ILambdaExprContext)
+				if (funcParameters[1] is ILambdaExprContext)
 				{
-					Interfaces.ILambdaExprContext lambdaExprContext = (Interfaces.ILambdaExprContext)funcParameters[1];
+					ILambdaExprContext lambdaExprContext = (ILambdaExprContext)funcParameters[1];
 					if(lambdaExprContext.LambdaExprVariableCount != 1)
 					{
 						operand.SetException(new Exception(), related);
@@ -146,7 +146,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				return false;
 			}
 		}
-		private bool ExecuteRegex(string funcName, Regex instance, string input, Interfaces.ILambdaExprContext lambdaExprContext, ExprExecuteRelated related, ExprOperand operand)
+		private bool ExecuteRegex(string funcName, Regex instance, string input, ILambdaExprContext lambdaExprContext, ExprExecuteRelated related, ExprOperand operand)
 		{
 			try
 			{
@@ -184,7 +184,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				return false;
 			}
 		}
-		private bool ExecuteRegex(string funcName, Regex instance, string input, Interfaces.ILambdaExprContext lambdaExprContext, int count, ExprExecuteRelated related, ExprOperand operand)
+		private bool ExecuteRegex(string funcName, Regex instance, string input, ILambdaExprContext lambdaExprContext, int count, ExprExecuteRelated related, ExprOperand operand)
 		{
 			try
 			{
@@ -222,7 +222,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				return false;
 			}
 		}
-		private bool ExecuteRegex(string funcName, Regex instance, string input, Interfaces.ILambdaExprContext lambdaExprContext, int count, int startat, ExprExecuteRelated related, ExprOperand operand)
+		private bool ExecuteRegex(string funcName, Regex instance, string input, ILambdaExprContext lambdaExprContext, int count, int startat, ExprExecuteRelated related, ExprOperand operand)
 		{
 			try
 			{
