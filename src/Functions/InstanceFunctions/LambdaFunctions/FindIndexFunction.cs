@@ -231,13 +231,13 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     else
                     {
                         var index = -1;
-                        bool vaild = false;
+                        bool valid = false;
                         foreach (var v in instance)
                         {
                             index++;
                             if (index >= startIndex)
                             {
-                                vaild = true;
+                                valid = true;
                                 lambdaExprContext.SetVariableValue(related, 0, v);
                                 if (ExecuteLambdaExprContext(lambdaExprContext, related))
                                 {
@@ -246,7 +246,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                                 }
                             }
                         }
-                        if (!vaild)
+                        if (!valid)
                         {
                             operand.SetException(new Exception(), related);
                             return false;
@@ -298,13 +298,13 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     else
                     {
                         var index = -1;
-                        bool vaild = false;
+                        bool valid = false;
                         foreach (var v in instance)
                         {
                             index++;
                             if (index >= startIndex)
                             {
-                                vaild = true;
+                                valid = true;
                                 lambdaExprContext.SetVariableValue(related, 0, v);
                                 lambdaExprContext.SetVariableValue(related, 1, index);
                                 if (ExecuteLambdaExprContext(lambdaExprContext, related))
@@ -314,7 +314,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                                 }
                             }
                         }
-                        if (!vaild)
+                        if (!valid)
                         {
                             operand.SetException(new Exception(), related);
                             return false;
@@ -391,20 +391,20 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     else
                     {
                         var index = -1;
-                        bool vaild = false;
-                        var remainedCount = count;
+                        bool valid = false;
+                        var remainingCount = count;
                         foreach (var v in instance)
                         {
                             index++;
                             if (index >= startIndex)
                             {
-                                if (remainedCount <= 0)
+                                if (remainingCount <= 0)
                                 {
-                                    vaild = true;
+                                    valid = true;
                                     break;
                                 }
-                                remainedCount--;
-                                vaild = true;
+                                remainingCount--;
+                                valid = true;
                                 lambdaExprContext.SetVariableValue(related, 0, v);
                                 if (ExecuteLambdaExprContext(lambdaExprContext, related))
                                 {
@@ -413,12 +413,12 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                                 }
                             }
                         }
-                        if (!vaild)
+                        if (!valid)
                         {
                             operand.SetException(new Exception(), related);
                             return false;
                         }
-                        if (remainedCount > 0)
+                        if (remainingCount > 0)
                         {
                             operand.SetException(new Exception(), related);
                             return false;
@@ -482,20 +482,20 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                     else
                     {
                         var index = -1;
-                        bool vaild = false;
-                        var remainedCount = count;
+                        bool valid = false;
+                        var remainingCount = count;
                         foreach (var v in instance)
                         {
                             index++;
                             if (index >= startIndex)
                             {
-                                if (remainedCount <= 0)
+                                if (remainingCount <= 0)
                                 {
-                                    vaild = true;
+                                    valid = true;
                                     break;
                                 }
-                                remainedCount--;
-                                vaild = true;
+                                remainingCount--;
+                                valid = true;
                                 lambdaExprContext.SetVariableValue(related, 0, v);
                                 lambdaExprContext.SetVariableValue(related, 1, index);
                                 if (ExecuteLambdaExprContext(lambdaExprContext, related))
@@ -505,12 +505,12 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
                                 }
                             }
                         }
-                        if (!vaild)
+                        if (!valid)
                         {
                             operand.SetException(new Exception(), related);
                             return false;
                         }
-                        if (remainedCount > 0)
+                        if (remainingCount > 0)
                         {
                             operand.SetException(new Exception(), related);
                             return false;

@@ -47,20 +47,20 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.StringHelper
 				operand.SetException(new Exception(), related);
 				return false;
 			}
-			string seperator = string.Empty;
+			string separator = string.Empty;
 			if(funcParameterCount == 1)
 			{
-				ExprOperand seperatorOperand = related.GetExprOperand(funcParameters[0]);
-				related._implement.ExecuteExpr(related, seperatorOperand);
-				if (seperatorOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
-				seperator = seperatorOperand.Value as string;
-				if(seperator == null)
+				ExprOperand separatorOperand = related.GetExprOperand(funcParameters[0]);
+				related._implement.ExecuteExpr(related, separatorOperand);
+				if (separatorOperand.ExecuteStatus != ExprExecuteStatus.Success) return false;
+				separator = separatorOperand.Value as string;
+				if(separator == null)
 				{
 					operand.SetException(new Exception(), related);
 					return false;
 				}
 			}
-			string result = string.Join(seperator, CastStringList(instance));
+			string result = string.Join(separator, CastStringList(instance));
 			operand.SetValue(result);
 			return true;
 		}
