@@ -37,9 +37,8 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.ListConstructor
 
         public List<FunctionOverloadDescription> GetFunctionOverloadDescriptions()
         {
-            FunctionOverloadDescription xFunctionDescription = null;
             List<FunctionOverloadDescription> xResult = new List<FunctionOverloadDescription>();
-            xFunctionDescription = new FunctionOverloadDescription();
+            FunctionOverloadDescription xFunctionDescription = new FunctionOverloadDescription();
             xResult.Add(xFunctionDescription);
             xFunctionDescription.Function = this;
             xFunctionDescription.Groups.Add(DescriptionGroup.All);

@@ -33,7 +33,7 @@ namespace Antlr4ExprEval.Functions.StaticFunctions
 
                 if (CalcUtil.IsNumber(expOperand.Value))
                 {
-                    decimal result = (decimal)Math.Sign(Convert.ToDecimal(expOperand.Value));
+                    decimal result = Math.Sign(Convert.ToDecimal(expOperand.Value));
                     operand.SetValue(result);
                     return true;
                 }
