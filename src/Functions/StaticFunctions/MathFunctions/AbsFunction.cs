@@ -19,15 +19,15 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
             try
             {
                 var xParameter = funcParameters[0];
-                ExprOperand xValue = related.GetExprOperand(xParameter);
-                related._implement.ExecuteExpr(related, xValue);
-                if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand xOperand = related.GetExprOperand(xParameter);
+                related._implement.ExecuteExpr(related, xOperand);
+                if (xOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (CalcUtil.IsNumber(xValue.Value))
+                if (CalcUtil.IsNumber(xOperand.Value))
                 {
-                    decimal xResult = Math.Abs(Convert.ToDecimal(xValue.Value));
+                    decimal xResult = Math.Abs(Convert.ToDecimal(xOperand.Value));
                     operand.SetValue(xResult);
                     return true;
                 }

@@ -22,21 +22,21 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
                 decimal? xResult = null;
                 foreach (var item in funcParameters)
                 {
-                    ExprOperand xValue = related.GetExprOperand(item);
-                    related._implement.ExecuteExpr(related, xValue);
-                    if (xValue.ExecuteStatus == ExprExecuteStatus.Success)
+                    ExprOperand xOperand = related.GetExprOperand(item);
+                    related._implement.ExecuteExpr(related, xOperand);
+                    if (xOperand.ExecuteStatus == ExprExecuteStatus.Success)
                     {
-                        if (CalcUtil.IsNumber(xValue.Value))
+                        if (CalcUtil.IsNumber(xOperand.Value))
                         {
-                            decimal xNumber = Convert.ToDecimal(xValue.Value);
+                            decimal xNumber = Convert.ToDecimal(xOperand.Value);
                             if (xResult == null || xResult.Value > xNumber)
                             {
                                 xResult = xNumber;
                             }
                         }
-                        else if (xValue.Value is IEnumerable)
+                        else if (xOperand.Value is IEnumerable)
                         {
-                            foreach (var pItem in (IEnumerable)xValue.Value)
+                            foreach (var pItem in (IEnumerable)xOperand.Value)
                             {
                                 if (CalcUtil.IsNumber(pItem))
                                 {

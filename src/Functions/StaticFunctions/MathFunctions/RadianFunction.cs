@@ -18,15 +18,15 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
             try
             {
                 var xParameter = funcParameters[0];
-                ExprOperand xValue = related.GetExprOperand(xParameter);
-                related._implement.ExecuteExpr(related, xValue);
-                if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand xOperand = related.GetExprOperand(xParameter);
+                related._implement.ExecuteExpr(related, xOperand);
+                if (xOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                if (CalcUtil.IsNumber(xValue.Value))
+                if (CalcUtil.IsNumber(xOperand.Value))
                 {
-                    decimal xResult = Convert.ToDecimal(xValue.Value) * 3.1415926535897931M / 180.0M;
+                    decimal xResult = Convert.ToDecimal(xOperand.Value) * 3.1415926535897931M / 180.0M;
                     operand.SetValue(xResult);
                     return true;
                 }

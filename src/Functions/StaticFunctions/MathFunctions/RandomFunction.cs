@@ -23,18 +23,18 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.MathFunctions
                 List<double> xParameters = new List<double>();
                 foreach (var item in funcParameters)
                 {
-                    ExprOperand xValue = related.GetExprOperand(item);
-                    related._implement.ExecuteExpr(related, xValue);
-                    if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
+                    ExprOperand xOperand = related.GetExprOperand(item);
+                    related._implement.ExecuteExpr(related, xOperand);
+                    if (xOperand.ExecuteStatus != ExprExecuteStatus.Success)
                     {
                         return false;
                     }
-                    if (!CalcUtil.IsNumber(xValue.Value))
+                    if (!CalcUtil.IsNumber(xOperand.Value))
                     {
                         operand.SetException(new Exception(), related);
                         return false;
                     }
-                    xParameters.Add(Convert.ToDouble(xValue.Value));
+                    xParameters.Add(Convert.ToDouble(xOperand.Value));
                 }
                 switch (xCount)
                 {

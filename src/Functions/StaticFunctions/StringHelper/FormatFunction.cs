@@ -22,13 +22,13 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.StringHelper
                     operand.SetException(new Exception(), related);
                     return false;
                 }
-                ExprOperand xValue = related.GetExprOperand(funcParameters[0]);
-                related._implement.ExecuteExpr(related, xValue);
-                if (xValue.ExecuteStatus != ExprExecuteStatus.Success)
+                ExprOperand formatOperand = related.GetExprOperand(funcParameters[0]);
+                related._implement.ExecuteExpr(related, formatOperand);
+                if (formatOperand.ExecuteStatus != ExprExecuteStatus.Success)
                 {
                     return false;
                 }
-                String format = xValue.Value as String;
+                String format = formatOperand.Value as String;
                 if (format == null)
                 {
                     operand.SetException(new Exception(), related);
@@ -37,13 +37,13 @@ namespace NORTANEX.Antlr4ExprEval.Functions.StaticFunctions.StringHelper
                 Object[] xParameters = new Object[xCount - 1];
                 for (int i = 1; i < xCount; i++)
                 {
-                    var pValue = related.GetExprOperand(funcParameters[i]);
-                    related._implement.ExecuteExpr(related, pValue);
-                    if (pValue.ExecuteStatus != ExprExecuteStatus.Success)
+                    var parameterOperand = related.GetExprOperand(funcParameters[i]);
+                    related._implement.ExecuteExpr(related, parameterOperand);
+                    if (parameterOperand.ExecuteStatus != ExprExecuteStatus.Success)
                     {
                         return false;
                     }
-                    xParameters[i - 1] = pValue.Value;
+                    xParameters[i - 1] = parameterOperand.Value;
                 }
                 String result = String.Format(format, xParameters);
                 operand.SetValue(result);
