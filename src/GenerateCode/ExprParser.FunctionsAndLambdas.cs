@@ -7,6 +7,8 @@ using Antlr4.Runtime.Atn;
 using Antlr4.Runtime.Misc;
 using Antlr4.Runtime.Tree;
 using DFA = Antlr4.Runtime.Dfa.DFA;
+using NORTANEX.Antlr4ExprEval.Interfaces;
+using NORTANEX.Antlr4ExprEval.Utils;
 
 namespace NORTANEX.Antlr4ExprEval.GenerateCode {
 public partial class ExprParser : Parser {
@@ -34,13 +36,13 @@ public partial class ExprParser : Parser {
 				{
 					return false;
 				}
-				if(!Utils.CalcUtil.IsNumber(conditionExprOperand.Value))
+				if(!CalcUtil.IsNumber(conditionExprOperand.Value))
 				{
-					operand.SetException(new System.Exception(),related);
+					operand.SetException(new Exception(),related);
 					return false;
 				}
 
-				var resultExprOperand=related.GetExprOperand(Utils.CalcUtil.IsTrue(conditionExprOperand.Value)?this._trueExprContext:this._falseExprContext);
+				var resultExprOperand=related.GetExprOperand(CalcUtil.IsTrue(conditionExprOperand.Value)?this._trueExprContext:this._falseExprContext);
 				related._implement.ExecuteExpr(related,resultExprOperand);
 				if(resultExprOperand.ExecuteStatus!=ExprExecuteStatus.Success)
 				{
@@ -50,7 +52,7 @@ public partial class ExprParser : Parser {
 				operand.SetValue(resultExprOperand.Value);
 				return true;
 			}
-			catch(System.Exception ex)
+			catch(Exception ex)
 			{
 				operand.SetException(ex,related);
 				return false;
@@ -102,7 +104,7 @@ public partial class ExprParser : Parser {
 
 				return true;
 			}
-			catch(System.Exception ex)
+			catch(Exception ex)
 			{
 				operand.SetException(ex,related);
 				return false;
@@ -175,7 +177,7 @@ public partial class ExprParser : Parser {
 
 				return instanceFunction.ExecuteInstanceFunction(this._funcName,instanceExprOperand,related,related.GetExprOperand(this),this._paramExprContexts);
 			}
-			catch(System.Exception ex)
+			catch(Exception ex)
 			{
 				operand.SetException(ex,related);
 				return false;
@@ -212,7 +214,7 @@ public partial class ExprParser : Parser {
 		}
 	}
 
-	public class MultiLambdaContext : ExprContext, NORTANEX.Antlr4ExprEval.Interfaces.ILambdaExprContext {
+	public class MultiLambdaContext : ExprContext, ILambdaExprContext {
 		protected string[] _lambdaExprVariableNames;
 		protected int _lambdaExprVariableCount;
 		protected ExprContext[] _posterityExprContexts;
@@ -294,7 +296,7 @@ public partial class ExprParser : Parser {
 			}
 			else
 			{
-				operand.SetException(new System.Exception(),related);
+				operand.SetException(new Exception(),related);
 				return false;
 			}
 		}
@@ -328,7 +330,7 @@ public partial class ExprParser : Parser {
 		}
 	}
 
-	public class ProgramContext : ParserRuleContext, NORTANEX.Antlr4ExprEval.Interfaces.IRuleNodeContext {
+	public class ProgramContext : ParserRuleContext, IRuleNodeContext {
 		protected int _contextCode=-1;
 
 		public int ContextCode
@@ -486,7 +488,7 @@ public partial class ExprParser : Parser {
 		}
 	}
 
-	public class SingleLambdaContext : ExprContext, NORTANEX.Antlr4ExprEval.Interfaces.ILambdaExprContext {
+	public class SingleLambdaContext : ExprContext, ILambdaExprContext {
 		protected string[] _lambdaExprVariableNames;
 		protected ExprContext[] _posterityExprContexts;
 
@@ -554,7 +556,7 @@ public partial class ExprParser : Parser {
 			}
 			else
 			{
-				operand.SetException(new System.Exception(),related);
+				operand.SetException(new Exception(),related);
 				return false;
 			}
 		}
@@ -579,7 +581,7 @@ public partial class ExprParser : Parser {
 		}
 	}
 
-	public class TypeimportContext : ParserRuleContext, NORTANEX.Antlr4ExprEval.Interfaces.IRuleNodeContext {
+	public class TypeimportContext : ParserRuleContext, IRuleNodeContext {
 		protected internal Type[] _types;
 
 
@@ -595,7 +597,7 @@ public partial class ExprParser : Parser {
 			get { return this._contextCode; }
 			set { this._contextCode = value; }
 		}
-		public int ParentContextCode => (this.parent as NORTANEX.Antlr4ExprEval.Interfaces.IRuleNodeContext)?.ContextCode ?? -1;
+		public int ParentContextCode => (this.parent as IRuleNodeContext)?.ContextCode ?? -1;
 		public RuleNodeContextType RuleType => RuleNodeContextType.TypeImport;
 
 		public virtual string GetTipText() => this.GetText();
@@ -607,7 +609,7 @@ public partial class ExprParser : Parser {
 			var typenames=new string[count];
 			for(int i=0;i<count;i++)
 			{
-				typenames[i]=Utils.CalcUtil.RuleSTRING2Text(strs[i].Symbol.Text);
+				typenames[i]=CalcUtil.RuleSTRING2Text(strs[i].Symbol.Text);
 			}
 
 			if(count==1)
@@ -719,7 +721,7 @@ public partial class ExprParser : Parser {
 
 				return staticFunction.ExecuteStaticFunction(this._funcName,related,related.GetExprOperand(this),this._paramExprContexts);
 			}
-			catch(System.Exception ex)
+			catch(Exception ex)
 			{
 				operand.SetException(ex,related);
 				return false;
@@ -761,7 +763,7 @@ public partial class ExprParser : Parser {
 		public override void InitializationProcessing(ExprTree exprTree)
 		{
 			var text=this.GetText();
-			this._stringValue=Utils.CalcUtil.RuleSTRING2Text(text);
+			this._stringValue=CalcUtil.RuleSTRING2Text(text);
 		}
 		public override bool DefaultImplement(ExprExecuteRelated related, ExprOperand operand)
 		{
@@ -787,7 +789,7 @@ public partial class ExprParser : Parser {
 
 	public partial class VariableContext : ExprContext {
 		protected VeriableExprType _veriableExprType;
-		protected NORTANEX.Antlr4ExprEval.Interfaces.ILambdaExprContext _lambdaExprContext;
+		protected ILambdaExprContext _lambdaExprContext;
 		protected DeclareContext _declareContext;
 		protected string _variableName;
 
@@ -796,7 +798,7 @@ public partial class ExprParser : Parser {
 		public override ExprContextType ContextType => ExprContextType.Variable;
 		public string VariableName => this._variableName;
 
-		public NORTANEX.Antlr4ExprEval.Interfaces.ILambdaExprContext LambdaExprContext => this._lambdaExprContext;
+		public ILambdaExprContext LambdaExprContext => this._lambdaExprContext;
 		public DeclareContext DeclareContext => this._declareContext;
 		public override void InitializationProcessing(ExprTree exprTree)
 		{
