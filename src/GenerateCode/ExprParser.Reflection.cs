@@ -446,6 +446,13 @@ public partial class ExprParser : Parser {
 					}
 				}
 
+				if (instanceOperand.Value is Array array)
+				{
+					//配列には索引プロパティがない
+					operand.SetValue(array.GetValue(Array.ConvertAll(methodParams, t => Convert.ToInt32(t))));
+					return true;
+				}
+
 				var indexPropertyInfo = GetIndexProperty(BindingFlags.Instance | BindingFlags.Public, instanceOperand.Value.GetType(), methodParamTypes, _paramCount, existNullParamType);
 				if (indexPropertyInfo == null)
 				{

@@ -100,6 +100,7 @@ namespace NORTANEX.Antlr4ExprEval.Tests
         public void StringsDatesAndIndexing()
         {
             Assert.Equal('b', Value("\"abc\"[1]"));
+            Assert.Equal('c', Value("\"abc\"->ToCharArray()[2]"));
             Assert.Equal("ab\"c\n", Value("\"ab\" + \"\\\"c\\n\""));
             Assert.Equal("bc", Value("\"abc\"->Substring(1)"));
             Assert.Equal(1, Value("\"b\" > \"a\""));
