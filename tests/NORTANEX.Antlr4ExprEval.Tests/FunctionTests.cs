@@ -87,6 +87,7 @@ namespace NORTANEX.Antlr4ExprEval.Tests
             Assert.Equal(new List<int> { 2, 4 }, Value("IntList(1, 2, 3, 4).Where(x => x % 2 == 0)"));
             Assert.Equal("2,4,6", Value("IntList(1, 2, 3).Select(x => x * 2).Join(\",\")"));
             Assert.Equal(new List<int> { 1, 2, 3 }, Value("IntList(3, 1, 2).Sort((a, b) => a - b)"));
+            Assert.Equal(new List<decimal> { 0.1m, 0.2m, 0.3m }, Value("DecimalList(0.3, 0.1, 0.2).Sort((a, b) => a - b)"));
             Assert.Equal(2, Value("IntList(1, 2, 3).First(x => x > 1)"));
             Assert.Equal(2, Value("IntList(1, 2, 3).Last(x => x < 3)"));
             Assert.Equal(1, Value("IntList(1, 2, 3).FindIndex(x => x > 1)"));

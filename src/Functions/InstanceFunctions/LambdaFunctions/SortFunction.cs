@@ -161,7 +161,7 @@ namespace NORTANEX.Antlr4ExprEval.Functions.InstanceFunctions.LambdaFunctions
             {
                 throw new Exception();
             }
-            return Convert.ToInt32(operand.Value);
+            return Math.Sign(Convert.ToDouble(operand.Value));
         }
 
         internal sealed class FunctorComparer<T> : IComparer<T>
