@@ -18,8 +18,9 @@ namespace NORTANEX.Antlr4ExprEval
             {
                 if (_instance == null)
                 {
-                    _instance = new ExprDataBaseCollector();
-                    _instance.RegisterDefaultVariable();
+                    ExprDataBaseCollector collector = new ExprDataBaseCollector();
+                    collector.RegisterDefaultVariable();
+                    _instance = collector;
                 }
                 return _instance;
             }

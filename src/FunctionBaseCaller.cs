@@ -22,7 +22,7 @@ namespace NORTANEX.Antlr4ExprEval
             {
                 if (_instance == null)
                 {
-                    _instance = new FunctionBaseCaller();
+                    FunctionBaseCaller caller = new FunctionBaseCaller();
                     Type[] types = typeof(FunctionBaseCaller).Assembly.GetTypes();
                     var staticFuncList = types.Where(t => t.IsAbstract == false && t.IsClass == true && typeof(IStaticFunction).IsAssignableFrom(t))
                         .Select(t => (IStaticFunction)Activator.CreateInstance(t));
@@ -33,7 +33,7 @@ namespace NORTANEX.Antlr4ExprEval
                             foreach (string key in item.FunctionNames)
                             {
                                 string funcName = key.ToUpper();
-                                _instance._staticFuncDict[funcName] = item;
+                                caller._staticFuncDict[funcName] = item;
                             }
                         }
                     }
@@ -47,10 +47,12 @@ namespace NORTANEX.Antlr4ExprEval
                             foreach (string key in item.FunctionNames)
                             {
                                 string funcName = key.ToUpper();
-                                _instance._instanceFuncDict[funcName] = item;
+                                caller._instanceFuncDict[funcName] = item;
                             }
                         }
                     }
+                    //填好后才发布，别的线程看不到半空的实例
+                    _instance = caller;
                 }
                 return _instance;
             }
