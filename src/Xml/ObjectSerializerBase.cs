@@ -699,14 +699,14 @@ namespace NORTANEX.Antlr4ExprEval.Xml
             XmlAttribute id = CreateXmlAttribute(refNode, "Id");
             id.Value = ObjectSerializerConvert.ToString(key);
 
+            // 先加入缓存，引用对象再引用自身时直接得到key
+            this._context._refCache._refs[value] = key;
+            this._context._refCache._keys[key] = value;
+
             // 序列化引用对象
             IObjectSerializer serializer = this._context._factory._typeDict[value.GetType()];
             XmlNode node = CreateXmlNode(refNode, serializer.GetObjectName());
             serializer.Save(node, value);
-
-            // 加入缓存
-            this._context._refCache._refs[value] = key;
-            this._context._refCache._keys[key] = value;
 
             return key; // 返回key
         }

@@ -80,6 +80,11 @@ namespace NORTANEX.Antlr4ExprEval.Tests
             Assert.Same(loaded.Shared, loaded.Children[0].Shared);
             Assert.Same(loaded.Shared, loaded.Children[1].Shared);
             Assert.Null(context.Load(context.Save(null)));
+
+            Item self = new Item { Value = 8 };
+            self.Shared = self;
+            XmlNode refCache = context.Save(new Item { Shared = self }).DocumentElement["RefCache"];
+            Assert.Equal(refCache.FirstChild.Attributes["Id"].Value, refCache.FirstChild.FirstChild.Attributes["Shared"].Value);
         }
 
         [Fact]
